@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+public class DialogueManager : MonoBehaviour {
+	
+	
+	
+	void Awake()
+	{
+
+	}
+	
+	
+	// Use this for initialization
+	void Start () 
+	{		
+
+	}
+	
+}
