@@ -1,0 +1,154 @@
+// The games' scenes, built as Unity would load them: each script on an object named after it, each object that an
+// inspector field points to named after the field, blank placeholder sprites and textures, a camera, an
+// EventSystem, and the UI under a canvas of scale 1/60 (60 canvas pixels a world unit, canvas (0, 0) at the screen's
+// centre).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+	public static readonly string[] Games = { "MilkCheckers", "MilkRuzzle", "SelfServe", "MilkMarathon", "MilkPirates", "MilkMaze", "MilkyWay", "CatchItllAllShapely", "Awesomify" };
+	static GameObject canvas;
+
+	/// <summary>Registers the game's scenes with the engine and returns the one to load first.</summary>
+	public static string Register(string game)
+	{
+		// Awesomify has two scenes: CommonScene (menus, score, leaderboard; loaded first) and Awesomify (the round).
+		string[] names = game == "Awesomify" ? new[] { "CommonScene", "Awesomify" } : new[] { game };
+		foreach (string name in names)
+		{
+			MethodInfo build = typeof(Scenes).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic);
+			Engine.Scenes[name] = () => build.Invoke(null, null);
+		}
+		return names[0];
+	}
+
+	// ---- building blocks ----
+	static void Common()
+	{
+		GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
+		camera.transform.position = new Vector3(0, 0, -10);
+		camera.AddComponent<Camera>();
+		new GameObject("EventSystem").AddComponent<EventSystem>();
+		canvas = new GameObject("Canvas");
+		canvas.AddComponent<RectTransform>();
+		canvas.transform.localScale = new Vector3(1 / 60f, 1 / 60f, 1 / 60f);
+	}
+
+	/// <summary>A UI object under parent (the canvas when none), at canvas pixels (x, y) from the parent.</summary>
+	static GameObject UI(string name, GameObject parent = null, float x = 0, float y = 0)
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<RectTransform>();
+		go.transform.SetParent((parent ?? canvas).transform, false);
+		go.transform.localPosition = new Vector3(x, y, 0);
+		return go;
+	}
+
+	/// <summary>The script T on an object named after it.</summary>
+	static T Script<T>(GameObject parent = null, float x = 0, float y = 0) where T : Component, new()
+	{
+		return UI(typeof(T).Name, parent, x, y).AddComponent<T>();
+	}
+
+	static T With<T>(GameObject go) where T : Component, new() { return go.GetComponent<T>() ?? go.AddComponent<T>(); }
+
+	static RectTransform Area(GameObject go, float x, float y, float width, float height)
+	{
+		RectTransform rt = (RectTransform)go.transform;
+		rt.anchoredPosition = new Vector2(x, y);
+		rt.sizeDelta = new Vector2(width, height);
+		return rt;
+	}
+
+	/// <summary>Fills the script's unset inspector fields with objects named after the fields, under parent.</summary>
+	static T Wire<T>(T script, GameObject parent) where T : Component
+	{
+		for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+			{
+				if (f.GetCustomAttribute<HideInInspector>() != null || f.GetValue(script) != null) continue;
+				object value = Make(f.FieldType, f.Name, parent);
+				if (value != null) f.SetValue(script, value);
+			}
+		return script;
+	}
+
+	static object Make(Type type, string name, GameObject parent)
+	{
+		if (type == typeof(GameObject)) return UI(name, parent);
+		if (type == typeof(RectTransform) || type == typeof(Transform)) return UI(name, parent).transform;
+		if (type == typeof(Button)) { GameObject go = UI(name, parent); go.AddComponent<Image>(); return go.AddComponent<Button>(); }
+		if (typeof(Behaviour).IsAssignableFrom(type) || type == typeof(ParticleSystem))
+			return typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(UI(name, parent), null);
+		if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(1, 1) { name = name };
+		if (type == typeof(Sprite) || type == typeof(RuntimeAnimatorController) || type == typeof(GUIStyle))
+		{
+			object o = Activator.CreateInstance(type);
+			if (o is UnityEngine.Object uo) uo.name = name;
+			return o;
+		}
+		if (type == typeof(Material)) return new Material(Shader.Find("Default")) { name = name };
+		return null;
+	}
+
+	/// <summary>The leaderboard manager on LeaderboardObject, its texts under it and textPrefab a Text prefab.</summary>
+	static T Leaderboard<T>() where T : Component, new()
+	{
+		GameObject lb = UI("LeaderboardObject", null, 0, -250);
+		T manager = lb.AddComponent<T>();
+		FieldInfo prefab = typeof(T).GetField("textPrefab");
+		GameObject row = new GameObject("textPrefab");
+		row.AddComponent<RectTransform>();
+		row.AddComponent<Text>();
+		prefab.SetValue(manager, Engine.Prefab(row));
+		return Wire(manager, lb);
+	}
+
+	/// <summary>A Button on the object that calls the script's method by name, as the inspector's OnClick does.</summary>
+	static Button OnClick(GameObject go, Component script, string method)
+	{
+		Button button = With<Button>(go);
+		button.onClick.AddListener(() => script.SendMessage(method));
+		return button;
+	}
+
+	// ---- MilkCheckers ----
+	static void MilkCheckers()
+	{
+		Common();
+		// The screens' scripts come before MCButtonManager, whose Start hides their screens.
+		GameObject scene = UI("gameScene");
+		MCGridManager grid = Script<MCGridManager>(scene);
+		for (int i = 0; i < 16; i++)
+		{
+			GameObject cell = UI("MCBlockManager" + i, grid.gameObject, -135 + 90 * (i % 4), 135 - 90 * (i / 4));
+			MCBlockManager block = cell.AddComponent<MCBlockManager>();
+			block.row = i / 4;
+			block.column = i % 4;
+			block.image = cell.AddComponent<Image>();
+			UI("PlacedItem" + i, cell).AddComponent<MCTouchHandlerScript>();
+		}
+		Wire(grid, scene);
+		for (int k = 1; k <= 4; k++)
+		{
+			GameObject item = UI("PaletteItem" + k, scene, -350, 250 - 100 * k);
+			item.AddComponent<Image>().sprite = new Sprite { name = "item" + k };
+			item.AddComponent<MCTouchHandlerScript>().elemId = k;
+		}
+		MCDraggableElement drag = Script<MCDraggableElement>(scene);
+		drag.mElementImg = drag.gameObject.AddComponent<Image>();
+		Wire(drag, scene);
+		With<Image>(Script<MCDilogueManager>(scene).gameObject);
+		MCButtonManager buttons = Script<MCButtonManager>();
+		buttons.gameScene = scene;
+		Wire(buttons, canvas);
+		Wire(buttons.gameWin.AddComponent<MCWinScoreManager>(), buttons.gameWin);
+		Leaderboard<MCLeaderBoardManager>();
+	}
+}
