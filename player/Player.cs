@@ -17,6 +17,7 @@ public class Player
 		this.output = output;
 		Engine.Out = output;
 		Engine.Scenes.Clear();
+		Input.Reset();
 		string first = Scenes.Register(game);
 		Engine.LoadScene(first);
 		Engine.Frame();

@@ -66,13 +66,15 @@ public static partial class Scenes
 		return rt;
 	}
 
-	/// <summary>Fills the script's unset inspector fields with objects named after the fields, under parent.</summary>
-	static T Wire<T>(T script, GameObject parent) where T : Component
+	/// <summary>Fills the script's unset inspector fields (those named, when any are) with objects named after the
+	/// fields, under parent.</summary>
+	static T Wire<T>(T script, GameObject parent, params string[] only) where T : Component
 	{
 		for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 			{
 				if (f.GetCustomAttribute<HideInInspector>() != null || f.GetValue(script) != null) continue;
+				if (only.Length > 0 && !only.Contains(f.Name)) continue;
 				object value = Make(f.FieldType, f.Name, parent);
 				if (value != null) f.SetValue(script, value);
 			}
@@ -150,5 +152,33 @@ public static partial class Scenes
 		Wire(buttons, canvas);
 		Wire(buttons.gameWin.AddComponent<MCWinScoreManager>(), buttons.gameWin);
 		Leaderboard<MCLeaderBoardManager>();
+	}
+}
+
+public static partial class Scenes
+{
+	// ---- MilkRuzzle: 16 cells 60 px apart, row by row from cell 0 at screen (390, 390), inside mGridRect ----
+	static void MilkRuzzle()
+	{
+		Common();
+		GameObject panel = UI("gamePanel");
+		MRGridManager grid = Script<MRGridManager>(panel);
+		for (int i = 0; i < 16; i++)
+		{
+			GameObject cell = UI("MRBlockManager" + i, grid.gameObject, -90 + 60 * (i % 4), 90 - 60 * (i / 4));
+			MRBlockManager block = cell.AddComponent<MRBlockManager>();
+			block.image = cell.AddComponent<Image>();
+			block.character = UI("Letter" + i, cell).AddComponent<Text>();
+		}
+		Wire(grid, panel);
+		MRDrawHandler draw = Script<MRDrawHandler>(panel);
+		draw.mGridRect = Area(UI("mGridRect", panel), 360, 180, 240, 240);
+		Wire(draw, panel);
+		MRButtonManager buttons = Script<MRButtonManager>();
+		buttons.gamePanel = panel;
+		Wire(buttons, Wire(buttons, canvas, "contextSetter").contextSetter, "mplayButton", "mslideTextOne", "mslideTextTwo", "mnextButton");
+		Wire(buttons, canvas);
+		Wire(buttons.gameOver.AddComponent<MRWinScoreManager>(), buttons.gameOver);
+		Leaderboard<MRLeaderBoardManager>();
 	}
 }

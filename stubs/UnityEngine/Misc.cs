@@ -54,6 +54,7 @@ namespace UnityEngine
 		public static void SetMouse(float x, float y) { mouse = new Vector3(x, y, 0); }
 		public static void SetButton(bool pressed) { if (pressed == held) return; held = pressed; if (pressed) pendingDown = true; else pendingUp = true; }
 		public static void PressKey(string name) { pendingKeys.Add(name); }
+		public static void Reset() { mouse = lastMouse = new Vector3(0, 0, 0); held = down = up = pendingDown = pendingUp = false; keys.Clear(); pendingKeys.Clear(); }
 
 		internal static void BeginFrame()
 		{
