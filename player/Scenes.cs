@@ -182,3 +182,20 @@ public static partial class Scenes
 		Leaderboard<MRLeaderBoardManager>();
 	}
 }
+
+public static partial class Scenes
+{
+	// ---- SelfServe: the answer goes into mInputField ----
+	static void SelfServe()
+	{
+		Common();
+		GameObject panel = UI("gamePanel");
+		Wire(Script<SSGameScript>(panel), panel);
+		SSButtonManager buttons = Script<SSButtonManager>();
+		buttons.gamePanel = panel;
+		Wire(buttons, Wire(buttons, canvas, "contextSetter").contextSetter, "mSlideOne", "mSlideTwo", "mPlayBtn", "mNextBtn");
+		Wire(buttons, canvas);
+		Wire(buttons.gameOver.AddComponent<SSWinScreenManager>(), buttons.gameOver);
+		Leaderboard<SSLeaderBoardManager>();
+	}
+}
