@@ -96,6 +96,7 @@ public static partial class Scenes
 			return o;
 		}
 		if (type == typeof(Material)) return new Material(Shader.Find("Default")) { name = name };
+		if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
 		return null;
 	}
 
@@ -197,5 +198,46 @@ public static partial class Scenes
 		Wire(buttons, canvas);
 		Wire(buttons.gameOver.AddComponent<SSWinScreenManager>(), buttons.gameOver);
 		Leaderboard<SSLeaderBoardManager>();
+	}
+}
+
+public static partial class Scenes
+{
+	// ---- MilkyWay: item k (MWDragFigure1 to 8) at screen (80, 510 - 60 (k - 1)); the play area is (300, 150) to (660, 450) ----
+	static void MilkyWay()
+	{
+		Common();
+		GameObject screen = UI("gameScreen");
+		MWGameScript game = Script<MWGameScript>(screen);
+		for (int k = 1; k <= 8; k++)
+		{
+			GameObject item = UI("MWDragFigure" + k, game.gameObject, -400, 210 - 60 * (k - 1));
+			item.AddComponent<Image>().sprite = new Sprite { name = "figure" + k };
+			item.AddComponent<MWDragFigure>();
+			GameObject twin = UI("item" + k, game.gameObject, -400, 210 - 60 * (k - 1));
+			twin.AddComponent<Image>().sprite = new Sprite { name = "figure" + k };
+			twin.AddComponent<MWDragElementsInside1>();
+			typeof(MWGameScript).GetField("item" + k).SetValue(game, twin);
+		}
+		Wire(game, game.gameObject, "TwinklingStar", "ElementObjectPos");
+		for (int k = 1; k <= 8; k++)
+		{
+			UI("star" + k, game.TwinklingStar, -200 + 50 * k, 250).AddComponent<Image>();
+			UI("target" + k, game.ElementObjectPos, -135 + 90 * ((k - 1) % 4), 75 - 150 * ((k - 1) / 4));
+		}
+		game.mGridRect = Area(UI("mGridRect", screen), 300, 150, 360, 300);
+		game.mGridRect2 = Area(UI("mGridRect2", screen), 300, 150, 360, 300);
+		Wire(game, screen);
+		Script<MWScoreManager>(screen);
+		Wire(Script<MWDialoguemanager>(screen), screen);
+		MWButtonManager buttons = Script<MWButtonManager>();
+		buttons.gameScreen = screen;
+		GameObject context = Wire(buttons, canvas, "contextSetter").contextSetter;
+		Wire(buttons, context, "slide1Text", "slide2Text", "slide3Text", "nextButton", "playButton", "milkyWayImage");
+		UI("milkyWayStar1", buttons.milkyWayImage);
+		UI("milkyWayStar2", buttons.milkyWayImage);
+		Wire(buttons, canvas);
+		Wire(buttons.gameOver.AddComponent<MWWinScreenScript>(), buttons.gameOver);
+		Leaderboard<MWLeaderBoardManager>();
 	}
 }

@@ -31,6 +31,8 @@ public abstract class GameTest
 	/// <summary>Those of the named objects that show.</summary>
 	protected static string[] Showing(params string[] names) { return names.Where(Shows).ToArray(); }
 	protected void NoErrors() { Assert.Empty(Engine.Errors); }
+	/// <summary>Runs frames until the condition holds (a minute at most).</summary>
+	protected void Until(Func<bool> condition) { for (int i = 0; i < 1800 && !condition(); i++) Engine.Frame(); Assert.True(condition()); }
 	protected bool Said(string line) { return output.ToString().Contains(line); }
 
 	/// <summary>A drag as the user makes it: pointer down on the object, pointer moved to (x, y), pointer up.</summary>
