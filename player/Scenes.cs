@@ -241,3 +241,53 @@ public static partial class Scenes
 		Leaderboard<MWLeaderBoardManager>();
 	}
 }
+
+public static partial class Scenes
+{
+	// ---- CatchItllAllShapely: item k (CIADragFigure1 to 8) at screen (80, 510 - 60 (k - 1)); shape k (img1 to img6) is
+	// a polygon of k + 2 sides, radius 120 px round the screen's centre, with a point at each corner and mid-side ----
+	static void CatchItllAllShapely()
+	{
+		Common();
+		GameObject scene = UI("gameScene");
+		CIACreateCentreImage centre = Script<CIACreateCentreImage>(scene);
+		for (int k = 1; k <= 8; k++)
+		{
+			GameObject item = UI("CIADragFigure" + k, centre.gameObject, -400, 210 - 60 * (k - 1));
+			item.AddComponent<Image>().sprite = new Sprite { name = "glass" + k };
+			item.AddComponent<CIADragFigure>();
+		}
+		for (int k = 1; k <= 6; k++)
+		{
+			GameObject shape = UI("img" + k, centre.gameObject);
+			shape.AddComponent<Image>().sprite = new Sprite { name = "shape" + k };
+			shape.AddComponent<CIAGetObjectChildren>();
+			int sides = k + 2, n = 0;
+			for (int side = 0; side < sides; side++)
+			{
+				Vector2 a = Corner(side, sides), b = Corner(side + 1, sides);
+				UI("img" + k + "point" + n++, shape, a.x, a.y);
+				UI("img" + k + "point" + n++, shape, (a.x + b.x) / 2, (a.y + b.y) / 2);
+			}
+			typeof(CIACreateCentreImage).GetField("img" + k).SetValue(centre, shape);
+		}
+		Wire(centre, scene);
+		Wire(Script<CIADrawImage>(scene), scene);
+		Wire(Script<CIACalculateScore>(scene), scene);
+		CIATimerScript timer = Script<CIATimerScript>(scene);
+		CIAButtonManager buttons = Script<CIAButtonManager>();
+		buttons.gameScene = timer.gameScreen = scene;
+		timer.pauseScreen = buttons.gamePause = UI("gamePause");
+		Wire(timer, scene);
+		Wire(buttons, Wire(buttons, canvas, "contextSetter").contextSetter, "mSlideOne", "mSlidetwo", "mPlaybutton", "mNextbutton");
+		Wire(buttons, canvas);
+		Wire(buttons.gameWin.AddComponent<CIAWinScreenScript>(), buttons.gameWin);
+		Leaderboard<CIALeaderBoardManager>();
+	}
+
+	static Vector2 Corner(int i, int sides)
+	{
+		double angle = Math.PI / 2 + 2 * Math.PI * (i % sides) / sides;
+		return new Vector2((float)Math.Round(120 * Math.Cos(angle)), (float)Math.Round(120 * Math.Sin(angle)));
+	}
+}
