@@ -291,3 +291,39 @@ public static partial class Scenes
 		return new Vector2((float)Math.Round(120 * Math.Cos(angle)), (float)Math.Round(120 * Math.Sin(angle)));
 	}
 }
+
+public static partial class Scenes
+{
+	// ---- MilkMaze: the maze is drawn at GUI (240, 40), 480 px square; the pointer's GUI point, 100 px higher, is what
+	// the maze is read at. Maze 1's path runs down from the start at its top left (screen (274, 530)) and along the bottom
+	// to the end at its bottom right (screen (690, 40)); maze 2's start, at screen (515, 465), is its end area. ----
+	static void MilkMaze()
+	{
+		Common();
+		GameObject scene = UI("gameScene");
+		MMZMazeManager maze = Script<MMZMazeManager>(scene);
+		Color wall = new Color(0.35f, 0.2f, 0.1f, 1);
+		maze.image1 = Maze("image1", new Color(0.88235295f, 0.70980394f, 0.39607844f, 1), wall, new RectInt(0, 0, 8, 46), new RectInt(0, 38, 48, 8));
+		maze.image2 = Maze("image2", Color.white, wall, new RectInt(24, 4, 12, 12), new RectInt(4, 4, 20, 6), new RectInt(4, 4, 6, 40), new RectInt(4, 38, 40, 6));
+		Wire(maze, scene);
+		Wire(Script<MMZPlayerManager>(scene), scene).mDialogueImage.gameObject.SetActive(false);
+		MMZButtonManager buttons = Script<MMZButtonManager>();
+		buttons.gameScene = scene;
+		Wire(buttons, canvas);
+		Wire(buttons.gameWin.AddComponent<MMZWinScore>(), buttons.gameWin);
+		Leaderboard<MMZLeaderBoardManager>();
+	}
+
+	struct RectInt { public int x, y, w, h; public RectInt(int x, int y, int w, int h) { this.x = x; this.y = y; this.w = w; this.h = h; } }
+
+	/// <summary>A 48 x 48 maze (10 maze pixels a texel), walls but for the path's rectangles (texels, from the top left).</summary>
+	static Texture2D Maze(string name, Color path, Color wall, params RectInt[] corridors)
+	{
+		Texture2D t = new Texture2D(48, 48) { name = name };
+		for (int x = 0; x < 48; x++)
+			for (int y = 0; y < 48; y++)
+				t.SetPixel(x, 47 - y, corridors.Any(c => x >= c.x && x < c.x + c.w && y >= c.y && y < c.y + c.h) ? path : wall);
+		t.Apply();
+		return t;
+	}
+}
