@@ -327,3 +327,37 @@ public static partial class Scenes
 		return t;
 	}
 }
+
+public static partial class Scenes
+{
+	// ---- MilkMarathon: the runner and the two floors (4000 px apart, each with milkN, boostN and obstacleN) sit on
+	// mGameLayer1; collisions come from the hit command ----
+	static void MilkMarathon()
+	{
+		Common();
+		Camera.main.gameObject.AddComponent<MMRCameraManager>();
+		GameObject layer = UI("mGameLayer1");
+		MMRPlayerManager runner = Script<MMRPlayerManager>(layer, -300, -150);
+		runner.gameObject.AddComponent<Animator>();
+		runner.gameObject.AddComponent<Collider>();
+		Wire(runner, layer);
+		MMRFloorOneManager one = Script<MMRFloorOneManager>(layer, 0, -200);
+		Floor(one.gameObject, 1);
+		one.mOpponent = UI("mOpponent", one.gameObject, 300, 0);
+		Floor(Script<MMRFloorTwoManager>(layer, 4000, -200).gameObject, 2);
+		MMRbtnManager buttons = Script<MMRbtnManager>();
+		buttons.mGameLayer1 = layer;
+		Wire(buttons, Wire(buttons, canvas, "mContextSetter").mContextSetter, "mSlidetextOne", "mSlideTextTwo", "mPlayButton", "mNextButton");
+		Wire(buttons, canvas);
+		Wire(buttons.mGameOverScreen.AddComponent<MMRWinScoreManager>(), buttons.mGameOverScreen);
+		Leaderboard<MMRLeaderBoardManager>();
+	}
+
+	static void Floor(GameObject floor, int n)
+	{
+		floor.AddComponent<Collider>();
+		UI("milk" + n, floor, 500).AddComponent<MMRMilkObjectManager>().gameObject.AddComponent<Collider>();
+		UI("boost" + n, floor, 1500).AddComponent<MMRBoostManager>().gameObject.AddComponent<Collider>();
+		UI("obstacle" + n, floor, 2500).AddComponent<MMRObstaclManager>().gameObject.AddComponent<Collider>();
+	}
+}
