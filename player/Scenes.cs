@@ -361,3 +361,43 @@ public static partial class Scenes
 		UI("obstacle" + n, floor, 2500).AddComponent<MMRObstaclManager>().gameObject.AddComponent<Collider>();
 	}
 }
+
+public static partial class Scenes
+{
+	// ---- MilkPirates: the ships, obstacles and pirates sit on mGameScreen; the pirates are mPiratePrefab(Clone) ----
+	static void MilkPirates()
+	{
+		Common();
+		GameObject screen = UI("mGameScreen");
+		MPGameScript game = Script<MPGameScript>(screen);
+		game.mCalroriaStack = UI("mCalroriaStack", screen, 400, 0);
+		game.mCalroriaStack.AddComponent<Image>();
+		for (int i = 1; i <= 15; i++) UI("bottle" + i, game.mCalroriaStack, 0, -280 + 35 * i).AddComponent<Image>().sprite = new Sprite { name = "bottle" };
+		GameObject pirate = new GameObject("mPiratePrefab");
+		pirate.AddComponent<RectTransform>();
+		pirate.AddComponent<MPPiratePrefab>();
+		pirate.AddComponent<Collider>();
+		game.mPiratePrefab = Engine.Prefab(pirate);
+		PirateShipManager pirateShip = Script<PirateShipManager>(screen, -203, -231);
+		game.mPirateShip = pirateShip.transform;
+		GameObject ship = Script<AwiShipmanager>(screen, 203, 0).gameObject;
+		ship.tag = "awiship";
+		ship.AddComponent<Collider>();
+		Wire(game, screen);
+		MPObstclesManager obstacles = Script<MPObstclesManager>(screen, 0, 408);
+		obstacles.gameObject.AddComponent<Collider>();
+		Wire(obstacles, screen);
+		MPPirateGameOver over = Script<MPPirateGameOver>(screen, 0, 9);
+		over.gameObject.AddComponent<Collider>();
+		UI("pirateSail", over.gameObject);
+		Wire(over, over.gameObject).mBlackSail.SetActive(false);
+		MPButtonManager buttons = Script<MPButtonManager>();
+		buttons.mGameScreen = screen;
+		Wire(buttons, Wire(buttons, canvas, "mContextSetter").mContextSetter, "mSlideOneText", "mSlideTwoText", "mNextButton", "mPlayButton");
+		Wire(buttons, canvas);
+		Wire(buttons.mWinScreen.AddComponent<MPScoreManager>(), buttons.mWinScreen);
+		// Hidden at load: its score counts the bottles that MPGameScript's Start gathers.
+		buttons.mWinScreen.SetActive(false);
+		Leaderboard<MPLeaderBoardManager>();
+	}
+}
