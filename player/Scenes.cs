@@ -110,7 +110,10 @@ public static partial class Scenes
 		row.AddComponent<RectTransform>();
 		row.AddComponent<Text>();
 		prefab.SetValue(manager, Engine.Prefab(row));
-		return Wire(manager, lb);
+		Wire(manager, lb);
+		// The thank-you text shows once a score is sent.
+		((Text)typeof(T).GetField("ThankYouText").GetValue(manager)).gameObject.SetActive(false);
+		return manager;
 	}
 
 	/// <summary>A Button on the object that calls the script's method by name, as the inspector's OnClick does.</summary>
@@ -399,5 +402,77 @@ public static partial class Scenes
 		// Hidden at load: its score counts the bottles that MPGameScript's Start gathers.
 		buttons.mWinScreen.SetActive(false);
 		Leaderboard<MPLeaderBoardManager>();
+	}
+}
+
+public static partial class Scenes
+{
+	// ---- Awesomify: CommonScene (menus, score, leaderboard) and Awesomify (the round) ----
+	static void CommonScene()
+	{
+		Common();
+		ASFButtonManager buttons = Wire(Script<ASFButtonManager>(), canvas);
+		Wire(buttons.mGameOver.AddComponent<ASFScoreManager>(), buttons.mGameOver);
+		buttons.mGameOver.SetActive(false);
+		Leaderboard<ASFLeaderBoardManager>();
+	}
+
+	// The selection (ImagePanel) shows at load; the drawing screen (GameScreenOne: pictures, drawing area
+	// (240, 100) to (720, 500), tools, the picker on (780, 150) to (930, 450)) and the drink screen (GameScreenTwo) are
+	// hidden. The tools' managers sit on the canvas.
+	static void Awesomify()
+	{
+		Common();
+		GameObject selection = UI("ImagePanel"), one = UI("GameScreenOne"), two = UI("GameScreenTwo");
+		ASFImageManager images = Script<ASFImageManager>();
+		images.buttonList.AddRange(new bool[21]);
+		images.doodleImagesList = new[] { "one", "two", "three", "four" }.Select(tag =>
+		{
+			GameObject doodle = UI("doodle" + char.ToUpper(tag[0]) + tag.Substring(1), one);
+			doodle.tag = tag;
+			doodle.AddComponent<Image>().sprite = new Sprite { name = "doodle_" + tag };
+			return doodle;
+		}).ToList();
+		images.mDoneButton = UI("mDoneButton");
+		Wire(Script<ASFTimeScript>(), one);
+		Wire(Script<ImageSelectionpanel>(selection), selection);
+		ColorManager colors = Script<ColorManager>();
+		colors.picker = UI("picker", one);
+		Area(colors.picker, 780, 150, 150, 300);
+		colors.picker.AddComponent<ColorPicker>().receiver = colors.gameObject;
+		LineManager lines = Script<LineManager>();
+		Area(lines.gameObject, 240, 100, 480, 400);
+		GameObject line = new GameObject("linePrefab");
+		line.AddComponent<DrawLine>();
+		lines.linePrefab = Engine.Prefab(line);
+		lines.gamescreem = one;
+		Wire(lines, one);
+		CropManager crop = Script<CropManager>();
+		FrameManager frames = Script<FrameManager>();
+		frames.frameImages = Enumerable.Range(1, 3).Select(n => UI("frame" + n, one).AddComponent<Image>()).ToList();
+		MagicalHatManager hats = Wire(Script<MagicalHatManager>(), one);
+		hats.filtersList = Enumerable.Range(1, 3).Select(n => UI("filter" + n, one)).ToList();
+		foreach (GameObject shown in hats.filtersList.Concat(frames.frameImages.Select(f => f.gameObject))) shown.SetActive(false);
+		MilkToolManager milk = Script<MilkToolManager>();
+		milk.ImagePanel = selection;
+		milk.GameScreenOne = one;
+		milk.GameScreenTwo = two;
+		Wire(milk, two);
+		SparcklesPatchManager sparkles = Script<SparcklesPatchManager>();
+		GameObject sparkle = new GameObject("sparkle");
+		sparkle.AddComponent<RectTransform>();
+		sparkle.AddComponent<Image>();
+		sparkles.sparckesPrefab = Engine.Prefab(sparkle);
+		Wire(sparkles, one);
+		ElementsHandler tools = Wire(Script<ElementsHandler>(), one);
+		OnClick(tools.mCrop.gameObject, crop, "CropClicked");
+		OnClick(tools.mPencil.gameObject, crop, "PencilClicked");
+		OnClick(tools.mColor.gameObject, colors, "colorPaletteSelected");
+		OnClick(tools.mFrame.gameObject, frames, "ButtonClicked");
+		OnClick(tools.mMagic.gameObject, hats, "hatClicked");
+		Wire(Script<SonnyImagesManager>(), one);
+		Script<ASFBackButtonScript>();
+		one.SetActive(false);
+		two.SetActive(false);
 	}
 }

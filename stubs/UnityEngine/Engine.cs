@@ -245,8 +245,7 @@ namespace UnityEngine
 			Time.timeAsDouble = frameCount * (double)FrameTime;
 			Input.BeginFrame();
 			List<Behaviour> live = Behaviours();
-			foreach (Behaviour b in live)
-				if (!b.started && b.enabledState) { b.started = true; Call(b, "Start"); }
+			Starts(live);
 			foreach (Behaviour b in live)
 				if (b.started && b.enabledState && !b.destroyed) Call(b, "Update");
 			foreach (Coroutine co in routines.ToList())
@@ -273,7 +272,8 @@ namespace UnityEngine
 			{
 				string level = pendingLevel;
 				pendingLevel = null;
-				if (Scenes.ContainsKey(level)) LoadScene(level);
+				// The new scene's Start runs before the next frame's input, as in Unity.
+				if (Scenes.ContainsKey(level)) { LoadScene(level); Starts(Behaviours()); }
 				else Report("[LoadLevel] " + level + " (a scene of the main app, not in this build)");
 			}
 		}
@@ -282,6 +282,18 @@ namespace UnityEngine
 		{
 			int n = (int)Math.Round(seconds / FrameTime);
 			for (int i = 0; i < n; i++) Frame();
+		}
+
+		/// <summary>Start for the live components that have not had it, and for those that a Start activates.</summary>
+		static void Starts(List<Behaviour> live)
+		{
+			while (live.Count > 0)
+			{
+				List<Behaviour> fresh = live.Where(b => !b.started && b.enabledState).ToList();
+				foreach (Behaviour b in fresh)
+					if (!b.started && b.enabledState) { b.started = true; Call(b, "Start"); }
+				live = fresh.Count > 0 ? Behaviours() : fresh;
+			}
 		}
 
 		static List<Behaviour> Behaviours()
