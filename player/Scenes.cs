@@ -116,6 +116,22 @@ public static partial class Scenes
 		return manager;
 	}
 
+	/// <summary>The screens' manager T, made after the scripts whose Start must run before it hides their screens: the
+	/// round's screen is given, the slides go under the context screen, TScore sits on the screen the round ends on, and
+	/// TBoard on LeaderboardObject.</summary>
+	static T Menus<T, TScore, TBoard>(string screenField, GameObject screen, string scoreScreen, string context, params string[] slides)
+		where T : Component, new() where TScore : Component, new() where TBoard : Component, new()
+	{
+		T buttons = Script<T>();
+		typeof(T).GetField(screenField).SetValue(buttons, screen);
+		if (context != null) Wire(buttons, (GameObject)typeof(T).GetField(context).GetValue(Wire(buttons, canvas, context)), slides);
+		Wire(buttons, canvas);
+		GameObject end = (GameObject)typeof(T).GetField(scoreScreen).GetValue(buttons);
+		Wire(end.AddComponent<TScore>(), end);
+		Leaderboard<TBoard>();
+		return buttons;
+	}
+
 	/// <summary>A Button on the object that calls the script's method by name, as the inspector's OnClick does.</summary>
 	static Button OnClick(GameObject go, Component script, string method)
 	{
@@ -128,7 +144,6 @@ public static partial class Scenes
 	static void MilkCheckers()
 	{
 		Common();
-		// The screens' scripts come before MCButtonManager, whose Start hides their screens.
 		GameObject scene = UI("gameScene");
 		MCGridManager grid = Script<MCGridManager>(scene);
 		for (int i = 0; i < 16; i++)
@@ -151,11 +166,7 @@ public static partial class Scenes
 		drag.mElementImg = drag.gameObject.AddComponent<Image>();
 		Wire(drag, scene);
 		With<Image>(Script<MCDilogueManager>(scene).gameObject);
-		MCButtonManager buttons = Script<MCButtonManager>();
-		buttons.gameScene = scene;
-		Wire(buttons, canvas);
-		Wire(buttons.gameWin.AddComponent<MCWinScoreManager>(), buttons.gameWin);
-		Leaderboard<MCLeaderBoardManager>();
+		Menus<MCButtonManager, MCWinScoreManager, MCLeaderBoardManager>("gameScene", scene, "gameWin", null);
 	}
 }
 
@@ -178,12 +189,7 @@ public static partial class Scenes
 		MRDrawHandler draw = Script<MRDrawHandler>(panel);
 		draw.mGridRect = Area(UI("mGridRect", panel), 360, 180, 240, 240);
 		Wire(draw, panel);
-		MRButtonManager buttons = Script<MRButtonManager>();
-		buttons.gamePanel = panel;
-		Wire(buttons, Wire(buttons, canvas, "contextSetter").contextSetter, "mplayButton", "mslideTextOne", "mslideTextTwo", "mnextButton");
-		Wire(buttons, canvas);
-		Wire(buttons.gameOver.AddComponent<MRWinScoreManager>(), buttons.gameOver);
-		Leaderboard<MRLeaderBoardManager>();
+		Menus<MRButtonManager, MRWinScoreManager, MRLeaderBoardManager>("gamePanel", panel, "gameOver", "contextSetter", "mplayButton", "mslideTextOne", "mslideTextTwo", "mnextButton");
 	}
 }
 
@@ -195,12 +201,7 @@ public static partial class Scenes
 		Common();
 		GameObject panel = UI("gamePanel");
 		Wire(Script<SSGameScript>(panel), panel);
-		SSButtonManager buttons = Script<SSButtonManager>();
-		buttons.gamePanel = panel;
-		Wire(buttons, Wire(buttons, canvas, "contextSetter").contextSetter, "mSlideOne", "mSlideTwo", "mPlayBtn", "mNextBtn");
-		Wire(buttons, canvas);
-		Wire(buttons.gameOver.AddComponent<SSWinScreenManager>(), buttons.gameOver);
-		Leaderboard<SSLeaderBoardManager>();
+		Menus<SSButtonManager, SSWinScreenManager, SSLeaderBoardManager>("gamePanel", panel, "gameOver", "contextSetter", "mSlideOne", "mSlideTwo", "mPlayBtn", "mNextBtn");
 	}
 }
 
@@ -233,15 +234,10 @@ public static partial class Scenes
 		Wire(game, screen);
 		Script<MWScoreManager>(screen);
 		Wire(Script<MWDialoguemanager>(screen), screen);
-		MWButtonManager buttons = Script<MWButtonManager>();
-		buttons.gameScreen = screen;
-		GameObject context = Wire(buttons, canvas, "contextSetter").contextSetter;
-		Wire(buttons, context, "slide1Text", "slide2Text", "slide3Text", "nextButton", "playButton", "milkyWayImage");
+		MWButtonManager buttons = Menus<MWButtonManager, MWWinScreenScript, MWLeaderBoardManager>("gameScreen", screen, "gameOver", "contextSetter",
+			"slide1Text", "slide2Text", "slide3Text", "nextButton", "playButton", "milkyWayImage");
 		UI("milkyWayStar1", buttons.milkyWayImage);
 		UI("milkyWayStar2", buttons.milkyWayImage);
-		Wire(buttons, canvas);
-		Wire(buttons.gameOver.AddComponent<MWWinScreenScript>(), buttons.gameOver);
-		Leaderboard<MWLeaderBoardManager>();
 	}
 }
 
@@ -278,14 +274,10 @@ public static partial class Scenes
 		Wire(Script<CIADrawImage>(scene), scene);
 		Wire(Script<CIACalculateScore>(scene), scene);
 		CIATimerScript timer = Script<CIATimerScript>(scene);
-		CIAButtonManager buttons = Script<CIAButtonManager>();
-		buttons.gameScene = timer.gameScreen = scene;
-		timer.pauseScreen = buttons.gamePause = UI("gamePause");
+		timer.gameScreen = scene;
+		timer.pauseScreen = Menus<CIAButtonManager, CIAWinScreenScript, CIALeaderBoardManager>("gameScene", scene, "gameWin", "contextSetter",
+			"mSlideOne", "mSlidetwo", "mPlaybutton", "mNextbutton").gamePause;
 		Wire(timer, scene);
-		Wire(buttons, Wire(buttons, canvas, "contextSetter").contextSetter, "mSlideOne", "mSlidetwo", "mPlaybutton", "mNextbutton");
-		Wire(buttons, canvas);
-		Wire(buttons.gameWin.AddComponent<CIAWinScreenScript>(), buttons.gameWin);
-		Leaderboard<CIALeaderBoardManager>();
 	}
 
 	static Vector2 Corner(int i, int sides)
@@ -310,11 +302,7 @@ public static partial class Scenes
 		maze.image2 = Maze("image2", Color.white, wall, new RectInt(24, 4, 12, 12), new RectInt(4, 4, 20, 6), new RectInt(4, 4, 6, 40), new RectInt(4, 38, 40, 6));
 		Wire(maze, scene);
 		Wire(Script<MMZPlayerManager>(scene), scene).mDialogueImage.gameObject.SetActive(false);
-		MMZButtonManager buttons = Script<MMZButtonManager>();
-		buttons.gameScene = scene;
-		Wire(buttons, canvas);
-		Wire(buttons.gameWin.AddComponent<MMZWinScore>(), buttons.gameWin);
-		Leaderboard<MMZLeaderBoardManager>();
+		Menus<MMZButtonManager, MMZWinScore, MMZLeaderBoardManager>("gameScene", scene, "gameWin", null);
 	}
 
 	struct RectInt { public int x, y, w, h; public RectInt(int x, int y, int w, int h) { this.x = x; this.y = y; this.w = w; this.h = h; } }
@@ -348,12 +336,8 @@ public static partial class Scenes
 		Floor(one.gameObject, 1);
 		one.mOpponent = UI("mOpponent", one.gameObject, 300, 0);
 		Floor(Script<MMRFloorTwoManager>(layer, 4000, -200).gameObject, 2);
-		MMRbtnManager buttons = Script<MMRbtnManager>();
-		buttons.mGameLayer1 = layer;
-		Wire(buttons, Wire(buttons, canvas, "mContextSetter").mContextSetter, "mSlidetextOne", "mSlideTextTwo", "mPlayButton", "mNextButton");
-		Wire(buttons, canvas);
-		Wire(buttons.mGameOverScreen.AddComponent<MMRWinScoreManager>(), buttons.mGameOverScreen);
-		Leaderboard<MMRLeaderBoardManager>();
+		Menus<MMRbtnManager, MMRWinScoreManager, MMRLeaderBoardManager>("mGameLayer1", layer, "mGameOverScreen", "mContextSetter",
+			"mSlidetextOne", "mSlideTextTwo", "mPlayButton", "mNextButton");
 	}
 
 	static void Floor(GameObject floor, int n)
@@ -394,14 +378,9 @@ public static partial class Scenes
 		over.gameObject.AddComponent<Collider>();
 		UI("pirateSail", over.gameObject);
 		Wire(over, over.gameObject).mBlackSail.SetActive(false);
-		MPButtonManager buttons = Script<MPButtonManager>();
-		buttons.mGameScreen = screen;
-		Wire(buttons, Wire(buttons, canvas, "mContextSetter").mContextSetter, "mSlideOneText", "mSlideTwoText", "mNextButton", "mPlayButton");
-		Wire(buttons, canvas);
-		Wire(buttons.mWinScreen.AddComponent<MPScoreManager>(), buttons.mWinScreen);
-		// Hidden at load: its score counts the bottles that MPGameScript's Start gathers.
-		buttons.mWinScreen.SetActive(false);
-		Leaderboard<MPLeaderBoardManager>();
+		// The win screen is hidden at load: its score counts the bottles that MPGameScript's Start gathers.
+		Menus<MPButtonManager, MPScoreManager, MPLeaderBoardManager>("mGameScreen", screen, "mWinScreen", "mContextSetter",
+			"mSlideOneText", "mSlideTwoText", "mNextButton", "mPlayButton").mWinScreen.SetActive(false);
 	}
 }
 

@@ -40,9 +40,7 @@ public class AwesomifyTest : LeaderboardTest
 		Assert.Equal("CommonScene", Engine.CurrentScene);
 		Assert.Equal(new[] { "mMainMenu" }, Showing(menus));
 		Assert.False(ASFTimeScript.mTimeObject.IsInvoking("timerTick"));
-		Run("ASFButtonManager Exit", "ASFButtonManager ShowLeaderBoard");
-		Assert.True(Said("[LoadLevel] CalroriaMainApp"));
-		Assert.True(Said("[OpenURL] http://m.scores.example/hall-of-awesomeness"));
+		ExitAndBoardPage("ASFButtonManager Exit", "ASFButtonManager ShowLeaderBoard", "[OpenURL] http://m.scores.example/hall-of-awesomeness");
 		NoErrors();
 	}
 

@@ -44,18 +44,10 @@ public class CatchItllAllShapelyTest : LeaderboardTest
 		Assert.Equal(new[] { "mSlidetwo", "mPlaybutton" }, Showing(slides));
 		Run("CIAButtonManager OnGameStart", "wait 2");
 		Assert.Equal(new[] { "gameScene" }, Showing(screens));
-		Run("CIAButtonManager PauseGame");
-		string time = Text("timeText");
-		Run("wait 3");
-		Assert.Equal(new[] { "gamePause" }, Showing(screens));
-		Assert.Equal(time, Text("timeText"));
-		Run("CIATimerScript timer", "wait 2");
-		Assert.Equal(new[] { "gameScene" }, Showing(screens));
-		Assert.NotEqual(time, Text("timeText"));
-		Run("CIAButtonManager Home", "CIAButtonManager exitButtonClicked", "CIAButtonManager ShowLeaderBoard");
+		PauseStopsTheClock("CIAButtonManager PauseGame", "CIATimerScript timer", "timeText", "gamePause", screens);
+		Run("CIAButtonManager Home");
 		Assert.Equal(new[] { "gameMainMenu" }, Showing(screens));
-		Assert.True(Said("[LoadLevel] CalroriaMainApp"));
-		Assert.True(Said("[OpenURL] http://m.leaderboard.example/hall-of-fame"));
+		ExitAndBoardPage("CIAButtonManager exitButtonClicked", "CIAButtonManager ShowLeaderBoard", "[OpenURL] http://m.leaderboard.example/hall-of-fame");
 		NoErrors();
 	}
 

@@ -31,6 +31,27 @@ public abstract class GameTest
 	/// <summary>Those of the named objects that show.</summary>
 	protected static string[] Showing(params string[] names) { return names.Where(Shows).ToArray(); }
 	protected void NoErrors() { Assert.Empty(Engine.Errors); }
+	/// <summary>The pause shows its screen and stops the clock's text; the resume starts it again.</summary>
+	protected void PauseStopsTheClock(string pause, string resume, string clock, string paused, string[] screens)
+	{
+		Run(pause);
+		string time = Text(clock);
+		Run("wait 3");
+		Assert.Equal(new[] { paused }, Showing(screens));
+		Assert.Equal(time, Text(clock));
+		Run(resume, "wait 2");
+		Assert.False(Shows(paused));
+		Assert.NotEqual(time, Text(clock));
+	}
+
+	/// <summary>The exit asks for the main app's scene and the leaderboard button opens the page.</summary>
+	protected void ExitAndBoardPage(string exit, string board, string page)
+	{
+		Run(exit, board);
+		Assert.True(Said("[LoadLevel] CalroriaMainApp"));
+		Assert.True(Said(page));
+	}
+
 	/// <summary>Runs frames until the condition holds (a minute at most).</summary>
 	protected void Until(Func<bool> condition) { for (int i = 0; i < 1800 && !condition(); i++) Engine.Frame(); Assert.True(condition()); }
 	protected bool Said(string line) { return output.ToString().Contains(line); }

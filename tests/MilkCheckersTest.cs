@@ -32,21 +32,12 @@ public class MilkCheckersTest : LeaderboardTest
 		Assert.Equal(new[] { "gameHowToPlay" }, Showing(screens));
 		Run("MCButtonManager play", "wait 1");
 		Assert.Equal(new[] { "gameScene" }, Showing(screens));
-		Run("MCButtonManager pause");
-		string time = Text("mTimeTxt");
-		Run("wait 3");
-		Assert.Equal(new[] { "gamePause" }, Showing(screens));
-		Assert.Equal(time, Text("mTimeTxt"));
-		Run("MCButtonManager resume", "wait 2");
-		Assert.Equal(new[] { "gameScene" }, Showing(screens));
-		Assert.NotEqual(time, Text("mTimeTxt"));
+		PauseStopsTheClock("MCButtonManager pause", "MCButtonManager resume", "mTimeTxt", "gamePause", screens);
 		Run("MCButtonManager back");
 		Assert.Equal(new[] { "gameMainMenu" }, Showing(screens));
 		Run("MCButtonManager howtoplay", "MCButtonManager home");
 		Assert.Equal(new[] { "gameMainMenu" }, Showing(screens));
-		Run("MCButtonManager exitButtonClicked", "MCButtonManager ShowLeaderBoard");
-		Assert.True(Said("[LoadLevel] CalroriaMainApp"));
-		Assert.True(Said("[OpenURL] http://m.gamehub.example/hall-of-fame"));
+		ExitAndBoardPage("MCButtonManager exitButtonClicked", "MCButtonManager ShowLeaderBoard", "[OpenURL] http://m.gamehub.example/hall-of-fame");
 		NoErrors();
 	}
 

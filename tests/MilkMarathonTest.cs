@@ -32,10 +32,9 @@ public class MilkMarathonTest : LeaderboardTest
 		Run("MMRbtnManager resumeClicked", "wait 1");
 		Assert.True(X("MMRFloorOneManager") < floor);
 		Assert.True(Runner.mHealthImage.fillAmount < health);
-		Run("MMRbtnManager mainMenuScreen", "MMRbtnManager exitBtm", "MMRbtnManager leaderboardScreen");
+		Run("MMRbtnManager mainMenuScreen");
 		Assert.Equal(new[] { "mMainMenu" }, Showing(screens));
-		Assert.True(Said("[LoadLevel] CalroriaMainApp"));
-		Assert.True(Said("[OpenURL] http://m.game-portal.example/hall-of-awesomeness"));
+		ExitAndBoardPage("MMRbtnManager exitBtm", "MMRbtnManager leaderboardScreen", "[OpenURL] http://m.game-portal.example/hall-of-awesomeness");
 		NoErrors();
 	}
 

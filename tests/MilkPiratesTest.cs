@@ -32,20 +32,12 @@ public class MilkPiratesTest : LeaderboardTest
 		Assert.Equal(new[] { "mSlideTwoText", "mPlayButton" }, Showing(slides));
 		Run("MPButtonManager startGame", "wait 1");
 		Assert.Equal(new[] { "mGameScreen" }, Showing(screens));
-		Run("MPButtonManager pauseClicked");
-		string time = Text("mTimeText");
-		Run("wait 3");
-		Assert.Equal(new[] { "mPauseScreen" }, Showing(screens));
-		Assert.Equal(time, Text("mTimeText"));
-		Run("MPButtonManager resumeClicked", "wait 2");
-		Assert.NotEqual(time, Text("mTimeText"));
+		PauseStopsTheClock("MPButtonManager pauseClicked", "MPButtonManager resumeClicked", "mTimeText", "mPauseScreen", screens);
 		Run("MPButtonManager mainMenuScreen", "wait 4");
 		Assert.Equal(new[] { "mMainMenu" }, Showing(screens));
 		Assert.Equal(0, Pirates);
 		Assert.False(Game.IsInvoking("timerTick") || Game.IsInvoking("Instantiatepirates"));
-		Run("MPButtonManager exitBtn", "MPButtonManager ShowLeaderBoard");
-		Assert.True(Said("[LoadLevel] CalroriaMainApp"));
-		Assert.True(Said("[ExternalEval] window.open('http://www.campaign.example/hall-of-awesomeness','Window title')"));
+		ExitAndBoardPage("MPButtonManager exitBtn", "MPButtonManager ShowLeaderBoard", "[ExternalEval] window.open('http://www.campaign.example/hall-of-awesomeness','Window title')");
 		NoErrors();
 	}
 

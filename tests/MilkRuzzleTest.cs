@@ -50,10 +50,9 @@ public class MilkRuzzleTest : LeaderboardTest
 		Run("MRButtonManager resume", "mouse 510 390", "wait 2");
 		Assert.Equal(letters, Text("mWordDisplay"));
 		Assert.NotEqual(time, Text("mTimeTxt"));
-		Run("MRButtonManager home", "MRButtonManager exitBtm", "MRButtonManager ShowLeaderBoard");
+		Run("MRButtonManager home");
 		Assert.Equal(new[] { "gameMainMenu" }, Showing(screens));
-		Assert.True(Said("[LoadLevel] CalroriaMainApp"));
-		Assert.True(Said("[OpenURL] http://m.leaderboard.example/hall-of-fame"));
+		ExitAndBoardPage("MRButtonManager exitBtm", "MRButtonManager ShowLeaderBoard", "[OpenURL] http://m.leaderboard.example/hall-of-fame");
 		NoErrors();
 	}
 

@@ -26,17 +26,10 @@ public class MilkyWayTest : LeaderboardTest
 		Assert.Equal(new[] { "slide3Text", "playButton" }, Showing(slides));
 		Run("MWButtonManager OnGameStart", "wait 2");
 		Assert.Equal(new[] { "gameScreen" }, Showing(screens));
-		Run("MWGameScript PauseGame");
-		string time = Text("timeText");
-		Run("wait 3");
-		Assert.Equal(new[] { "pauseScreen" }, Showing(screens));
-		Assert.Equal(time, Text("timeText"));
-		Run("MWButtonManager resume", "wait 2");
-		Assert.NotEqual(time, Text("timeText"));
-		Run("MWButtonManager Home", "MWButtonManager exitBtm", "MWButtonManager ShowLeaderBoard");
+		PauseStopsTheClock("MWGameScript PauseGame", "MWButtonManager resume", "timeText", "pauseScreen", screens);
+		Run("MWButtonManager Home");
 		Assert.Equal(new[] { "gameMainMenu" }, Showing(screens));
-		Assert.True(Said("[LoadLevel] CalroriaMainApp"));
-		Assert.True(Said("[OpenURL] http://m.scores-portal.example/hall-of-awesomeness"));
+		ExitAndBoardPage("MWButtonManager exitBtm", "MWButtonManager ShowLeaderBoard", "[OpenURL] http://m.scores-portal.example/hall-of-awesomeness");
 		NoErrors();
 	}
 

@@ -36,10 +36,9 @@ public class SelfServeTest : LeaderboardTest
 			Assert.NotEqual(time, Text("mTimeLeft"));
 			Assert.NotEqual(opponent, Text("mOpponentTimeText"));
 		}
-		Run("SSButtonManager home", "SSButtonManager ExitBtn", "SSButtonManager ShowLeaderBoard");
+		Run("SSButtonManager home");
 		Assert.Equal(new[] { "gameMainMenu" }, Showing(screens));
-		Assert.True(Said("[LoadLevel] CalroriaMainApp"));
-		Assert.True(Said("[OpenURL] http://m.gamesite.example/hall-of-awesomeness"));
+		ExitAndBoardPage("SSButtonManager ExitBtn", "SSButtonManager ShowLeaderBoard", "[OpenURL] http://m.gamesite.example/hall-of-awesomeness");
 		NoErrors();
 	}
 
