@@ -37,9 +37,11 @@ public class AwesomifyTest : LeaderboardTest
 		Assert.Equal("Awesomify", Engine.CurrentScene);
 		Run("MilkToolManager FirstBtnClicked", "wait 2");
 		Run("ASFBackButtonScript BackButtonClicked");
+		int time = ASFTimeScript.mTimeObject.mTime;
+		Run("wait 2");
 		Assert.Equal("CommonScene", Engine.CurrentScene);
 		Assert.Equal(new[] { "mMainMenu" }, Showing(menus));
-		Assert.False(ASFTimeScript.mTimeObject.IsInvoking("timerTick"));
+		Assert.Equal(time, ASFTimeScript.mTimeObject.mTime);
 		ExitAndBoardPage("ASFButtonManager Exit", "ASFButtonManager ShowLeaderBoard", "[OpenURL] http://m.scores.example/hall-of-awesomeness");
 		NoErrors();
 	}
@@ -120,10 +122,10 @@ public class AwesomifyTest : LeaderboardTest
 		Texture2D texture = new Texture2D(4, 3);
 		for (int i = 0; i < 12; i++) texture.SetPixel(i % 4, i / 4, new Color(i / 16f, 0, 0, 1));
 		Texture2D inside = CropManager.CropTexture(texture, new Rect(1, 1, 2, 2));
-		Assert.Equal(new[] { 5, 6, 9, 10 }, inside.GetPixels().Select(c => (int)(c.r * 16)));
+		Assert.Equal(new[] { 5, 6, 9, 10 }, inside.GetPixels(0, 0, 2, 2).Select(c => (int)(c.r * 16)));
 		Texture2D edge = CropManager.CropTexture(texture, new Rect(2, 1, 5, 5));
 		Assert.Equal(new[] { 2, 2 }, new[] { edge.width, edge.height });
-		Assert.Equal(new[] { 6, 7, 10, 11 }, edge.GetPixels().Select(c => (int)(c.r * 16)));
+		Assert.Equal(new[] { 6, 7, 10, 11 }, edge.GetPixels(0, 0, 2, 2).Select(c => (int)(c.r * 16)));
 		Assert.Null(CropManager.CropTexture(texture, new Rect(5, 0, 2, 2)));
 		Assert.Null(CropManager.CropTexture(texture, new Rect(1, 1, 0, 2)));
 	}

@@ -33,10 +33,12 @@ public class MilkPiratesTest : LeaderboardTest
 		Run("MPButtonManager startGame", "wait 1");
 		Assert.Equal(new[] { "mGameScreen" }, Showing(screens));
 		PauseStopsTheClock("MPButtonManager pauseClicked", "MPButtonManager resumeClicked", "mTimeText", "mPauseScreen", screens);
-		Run("MPButtonManager mainMenuScreen", "wait 4");
+		Run("MPButtonManager mainMenuScreen");
+		string time = Text("mTimeText");
+		Run("wait 4");
 		Assert.Equal(new[] { "mMainMenu" }, Showing(screens));
 		Assert.Equal(0, Pirates);
-		Assert.False(Game.IsInvoking("timerTick") || Game.IsInvoking("Instantiatepirates"));
+		Assert.Equal(time, Text("mTimeText"));
 		ExitAndBoardPage("MPButtonManager exitBtn", "MPButtonManager ShowLeaderBoard", "[ExternalEval] window.open('http://www.campaign.example/hall-of-awesomeness','Window title')");
 		NoErrors();
 	}

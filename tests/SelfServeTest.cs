@@ -57,6 +57,7 @@ public class SelfServeTest : LeaderboardTest
 		Run("SSGameScript onHintClicked");
 		Match product = Regex.Match(equation, "([1-9])\\*([1-9])");
 		Assert.Equal(product.Value + " = " + Value(product.Value), Text("mHintText"));
+		Assert.Same(Find("mInputField"), UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject);
 		Run("wait 3");
 		Assert.Equal("", Text("mHintText"));
 		Answer(Value(equation));

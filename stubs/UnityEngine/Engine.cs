@@ -82,14 +82,14 @@ namespace UnityEngine
 		}
 		public static IEnumerable<GameObject> Roots { get { return objects.Where(o => o.transform.parent == null && !o.destroyed && !o.prefab); } }
 
-		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();
 			GameObject clone = Clone(src, null, map);
 			clone.name = src.name + "(Clone)";
-			if (position.HasValue) clone.transform.position = position.Value;
-			if (rotation.HasValue) clone.transform.rotation = rotation.Value;
+			clone.transform.position = position;
+			clone.transform.rotation = rotation;
 			var comps = new List<Component>();
 			foreach (var pair in map)
 			{
