@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static string CurrentScene;
 		public static TextWriter Out = Console.Out;
 		public static readonly List<Exception> Errors = new List<Exception>();
-		public static int frameCount;
+		static int frameCount;
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Timer> timers = new List<Timer>();
@@ -25,7 +25,6 @@ namespace UnityEngine
 		static List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
 		static string pendingLevel;
 		static bool loading;
-		static int nextOrder;
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal sealed class Timer { public MonoBehaviour owner; public string method; public double due; public float repeat; }
@@ -34,7 +33,7 @@ namespace UnityEngine
 		internal static void Report(string line) { Out.WriteLine(line); }
 
 		// ---- scenes ----
-		internal static void Register(GameObject go) { go.order = nextOrder++; objects.Add(go); }
+		internal static void Register(GameObject go) { objects.Add(go); }
 
 		/// <summary>Marks an object as a prefab: kept out of the scene, only cloned by Instantiate.</summary>
 		public static T Prefab<T>(T obj) where T : Object
@@ -155,7 +154,7 @@ namespace UnityEngine
 				c.destroyed = true;
 				timers.RemoveAll(x => x.owner == c);
 			}
-			if (go == null) { obj.destroyed = true; ((Component)obj).gameObject.components.Remove((Component)obj); return; }
+			if (go == null) { ((Component)obj).gameObject.components.Remove((Component)obj); return; }
 			foreach (Transform x in go.transform.Subtree()) { x.gameObject.destroyed = true; objects.Remove(x.gameObject); }
 			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 		}
@@ -170,10 +169,10 @@ namespace UnityEngine
 			return methods[(type, name)] = m;
 		}
 
-		static void Call(Component c, string name) { if (FindMethod(c.GetType(), name) != null) CallMethod(c, name, null, false); }
+		static void Call(Component c, string name) { if (FindMethod(c.GetType(), name) != null) CallMethod(c, name, null); }
 
 		/// <summary>Calls a method by name (private too); a method with no parameter is called without the argument.</summary>
-		internal static object CallMethod(Component c, string name, object arg, bool rethrow)
+		internal static object CallMethod(Component c, string name, object arg)
 		{
 			MethodInfo m = FindMethod(c.GetType(), name);
 			if (m == null)
@@ -193,7 +192,6 @@ namespace UnityEngine
 			catch (TargetInvocationException e)
 			{
 				Fail(e.InnerException);
-				if (rethrow) throw e.InnerException;
 				return null;
 			}
 		}
@@ -258,7 +256,7 @@ namespace UnityEngine
 			{
 				if (!timers.Contains(t)) continue;
 				if (t.repeat < 0) timers.Remove(t); else t.due += Math.Max(t.repeat, FrameTime);
-				CallMethod(t.owner, t.method, null, false);
+				CallMethod(t.owner, t.method, null);
 			}
 			foreach (Behaviour b in Behaviours())
 			{

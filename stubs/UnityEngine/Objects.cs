@@ -57,7 +57,11 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddTimer(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelTimers(this, null); }
 		public void CancelInvoke(string methodName) { Engine.CancelTimers(this, methodName); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.CallMethod(this, methodName, null, true)); }
+		public Coroutine StartCoroutine(string methodName)
+		{
+			IEnumerator routine = Engine.CallMethod(this, methodName, null) as IEnumerator;
+			return routine == null ? null : StartCoroutine(routine);
+		}
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -69,7 +73,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		internal List<Component> components = new List<Component>();
 		internal bool activeField = true, prefab;
-		internal int order;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -142,7 +145,7 @@ namespace UnityEngine
 			{
 				if (c.destroyed || Engine.FindMethod(c.GetType(), methodName) == null) continue;
 				received = true;
-				Engine.CallMethod(c, methodName, value, false);
+				Engine.CallMethod(c, methodName, value);
 			}
 			if (!received) Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
