@@ -10,7 +10,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public static partial class Scenes
+public static class Scenes
 {
 	public static readonly string[] Games = { "MilkCheckers", "MilkRuzzle", "SelfServe", "MilkMarathon", "MilkPirates", "MilkMaze", "MilkyWay", "CatchItllAllShapely", "Awesomify" };
 	static GameObject canvas;
@@ -168,10 +168,7 @@ public static partial class Scenes
 		With<Image>(Script<MCDilogueManager>(scene).gameObject);
 		Menus<MCButtonManager, MCWinScoreManager, MCLeaderBoardManager>("gameScene", scene, "gameWin", null);
 	}
-}
 
-public static partial class Scenes
-{
 	// ---- MilkRuzzle: 16 cells 60 px apart, row by row from cell 0 at screen (390, 390), inside mGridRect ----
 	static void MilkRuzzle()
 	{
@@ -191,10 +188,7 @@ public static partial class Scenes
 		Wire(draw, panel);
 		Menus<MRButtonManager, MRWinScoreManager, MRLeaderBoardManager>("gamePanel", panel, "gameOver", "contextSetter", "mplayButton", "mslideTextOne", "mslideTextTwo", "mnextButton");
 	}
-}
 
-public static partial class Scenes
-{
 	// ---- SelfServe: the answer goes into mInputField ----
 	static void SelfServe()
 	{
@@ -203,10 +197,7 @@ public static partial class Scenes
 		Wire(Script<SSGameScript>(panel), panel);
 		Menus<SSButtonManager, SSWinScreenManager, SSLeaderBoardManager>("gamePanel", panel, "gameOver", "contextSetter", "mSlideOne", "mSlideTwo", "mPlayBtn", "mNextBtn");
 	}
-}
 
-public static partial class Scenes
-{
 	// ---- MilkyWay: item k (MWDragFigure1 to 8) at screen (80, 510 - 60 (k - 1)); the play area is (300, 150) to (660, 450) ----
 	static void MilkyWay()
 	{
@@ -239,10 +230,7 @@ public static partial class Scenes
 		UI("milkyWayStar1", buttons.milkyWayImage);
 		UI("milkyWayStar2", buttons.milkyWayImage);
 	}
-}
 
-public static partial class Scenes
-{
 	// ---- CatchItllAllShapely: item k (CIADragFigure1 to 8) at screen (80, 510 - 60 (k - 1)); shape k (img1 to img6) is
 	// a polygon of k + 2 sides, radius 120 px round the screen's centre, with a point at each corner and mid-side ----
 	static void CatchItllAllShapely()
@@ -285,10 +273,7 @@ public static partial class Scenes
 		double angle = Math.PI / 2 + 2 * Math.PI * (i % sides) / sides;
 		return new Vector2((float)Math.Round(120 * Math.Cos(angle)), (float)Math.Round(120 * Math.Sin(angle)));
 	}
-}
 
-public static partial class Scenes
-{
 	// ---- MilkMaze: the maze is drawn at GUI (240, 40), 480 px square; the pointer's GUI point, 100 px higher, is what
 	// the maze is read at. Maze 1's path runs down from the start at its top left (screen (274, 530)) and along the bottom
 	// to the end at its bottom right (screen (690, 40)); maze 2's start, at screen (515, 465), is its end area. ----
@@ -317,10 +302,7 @@ public static partial class Scenes
 		t.Apply();
 		return t;
 	}
-}
 
-public static partial class Scenes
-{
 	// ---- MilkMarathon: the runner and the two floors (4000 px apart, each with milkN, boostN and obstacleN) sit on
 	// mGameLayer1; collisions come from the hit command ----
 	static void MilkMarathon()
@@ -347,10 +329,7 @@ public static partial class Scenes
 		UI("boost" + n, floor, 1500).AddComponent<MMRBoostManager>().gameObject.AddComponent<Collider>();
 		UI("obstacle" + n, floor, 2500).AddComponent<MMRObstaclManager>().gameObject.AddComponent<Collider>();
 	}
-}
 
-public static partial class Scenes
-{
 	// ---- MilkPirates: the ships, obstacles and pirates sit on mGameScreen; the pirates are mPiratePrefab(Clone) ----
 	static void MilkPirates()
 	{
@@ -382,10 +361,7 @@ public static partial class Scenes
 		Menus<MPButtonManager, MPScoreManager, MPLeaderBoardManager>("mGameScreen", screen, "mWinScreen", "mContextSetter",
 			"mSlideOneText", "mSlideTwoText", "mNextButton", "mPlayButton").mWinScreen.SetActive(false);
 	}
-}
 
-public static partial class Scenes
-{
 	// ---- Awesomify: CommonScene (menus, score, leaderboard) and Awesomify (the round) ----
 	static void CommonScene()
 	{
