@@ -18,6 +18,7 @@ public class MPScoreManager : MonoBehaviour {
 
 		MPLeaderBoardManager.mpleaderBoardManager.ThankYouText.gameObject.SetActive (false);
 
+		mScore = 0;
 		for (int i = 0; i <= MPGameScript.mGameScript.mCalroriaArr.Length - 1; i++) {
 
 			if (MPGameScript.mGameScript.mCalroriaArr [i].gameObject.activeSelf) {

@@ -13,6 +13,7 @@ public class MWScoreManager : MonoBehaviour
 
 	public void CalcScore()
 	{
+		distance = 0;
 		GameObject FinalPositions = MWGameScript.gameScript.ElementObjectPos;
 	
 		for (int i=0; i<FinalPositions.transform.childCount; i++)

@@ -69,6 +69,8 @@ public class CatchItllAllShapelyTest : LeaderboardTest
 		Choose(4);
 		Assert.False(Shows("CIADragFigure4"));
 		Assert.True(Shows("img4"));
+		Vector3[] corners = Find("img4").transform.Cast<Transform>().Select(t => t.position).ToArray();
+		Assert.Equal(Enumerable.Range(1, corners.Length - 1).Sum(i => Vector3.Distance(corners[i - 1], corners[i])), CIACreateCentreImage.createCentreImage.objectDistance, 4);
 		int score = Trace(4);
 		Assert.Equal("AWESOME SCORE: " + score, Text("mAwesomeScore"));
 		Assert.Equal("GREAT !...SELECT ANOTHER SHAPE NOW", Text("infoText"));

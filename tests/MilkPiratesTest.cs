@@ -47,7 +47,6 @@ public class MilkPiratesTest : LeaderboardTest
 	public void ShipsPiratesBoostBonusAndTheWin()
 	{
 		Start("MilkPirates");
-		MPScoreManager.mScore = 0;
 		Run("MPButtonManager startGame");
 		Assert.Equal("Time Left : 04:00", Text("mTimeText"));
 		Assert.Equal(16, Bottles);
@@ -76,6 +75,9 @@ public class MilkPiratesTest : LeaderboardTest
 		Win();
 		Assert.Equal(new[] { "mWinScreen" }, Showing(screens));
 		Assert.Equal("Your Awesome Score : " + (14 + 10) * 100, Text("mScoreText"));
+		Run("MPButtonManager startGame", "MPGameScript forwardButtonClicked 1", "wait 1", "MPGameScript forwardButtonClicked 0");
+		Win();
+		Assert.Equal("Your Awesome Score : 1600", Text("mScoreText"));
 		NoErrors();
 	}
 
@@ -101,7 +103,6 @@ public class MilkPiratesTest : LeaderboardTest
 	{
 		Leaderboard("MilkPirates", "www.leaderboard.example", 5, () =>
 		{
-			MPScoreManager.mScore = 0;
 			Run("MPButtonManager startGame", "MPGameScript forwardButtonClicked 1", "wait 1", "MPGameScript forwardButtonClicked 0");
 			Win();
 			return MPScoreManager.mScore;

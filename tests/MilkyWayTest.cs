@@ -73,6 +73,11 @@ public class MilkyWayTest : LeaderboardTest
 		Run("wait 10");
 		Assert.Equal(new[] { "gameOver" }, Showing(screens));
 		Assert.Equal("Your AWESOME SCORE is " + (int)(120 * (5 / distance)), Text("scoreText"));
+		Run("MWButtonManager Home", "MWButtonManager OnGameStart");
+		Place(1, 390, 375);
+		distance = Enumerable.Range(1, 8).Sum(k => Vector3.Distance(At("target" + k), At("item" + k)));
+		Run("wait 60");
+		Assert.Equal("Your AWESOME SCORE is " + (int)(60 * (5 / distance)), Text("scoreText"));
 		NoErrors();
 	}
 
