@@ -206,13 +206,8 @@ public static class Scenes
 		MWGameScript game = Script<MWGameScript>(screen);
 		for (int k = 1; k <= 8; k++)
 		{
-			GameObject item = UI("MWDragFigure" + k, game.gameObject, -400, 210 - 60 * (k - 1));
-			item.AddComponent<Image>().sprite = new Sprite { name = "figure" + k };
-			item.AddComponent<MWDragFigure>();
-			GameObject twin = UI("item" + k, game.gameObject, -400, 210 - 60 * (k - 1));
-			twin.AddComponent<Image>().sprite = new Sprite { name = "figure" + k };
-			twin.AddComponent<MWDragElementsInside1>();
-			typeof(MWGameScript).GetField("item" + k).SetValue(game, twin);
+			Item<MWDragFigure>("MWDragFigure", k, game.gameObject, "figure");
+			typeof(MWGameScript).GetField("item" + k).SetValue(game, Item<MWDragElementsInside1>("item", k, game.gameObject, "figure").gameObject);
 		}
 		Wire(game, game.gameObject, "TwinklingStar", "ElementObjectPos");
 		for (int k = 1; k <= 8; k++)
@@ -231,6 +226,14 @@ public static class Scenes
 		UI("milkyWayStar2", buttons.milkyWayImage);
 	}
 
+	/// <summary>Item k of a column of eight at screen (80, 510 - 60 (k - 1)): an Image and the script T.</summary>
+	static T Item<T>(string name, int k, GameObject parent, string sprite) where T : Component, new()
+	{
+		GameObject item = UI(name + k, parent, -400, 210 - 60 * (k - 1));
+		item.AddComponent<Image>().sprite = new Sprite { name = sprite + k };
+		return item.AddComponent<T>();
+	}
+
 	// ---- CatchItllAllShapely: item k (CIADragFigure1 to 8) at screen (80, 510 - 60 (k - 1)); shape k (img1 to img6) is
 	// a polygon of k + 2 sides, radius 120 px round the screen's centre, with a point at each corner and mid-side ----
 	static void CatchItllAllShapely()
@@ -238,12 +241,7 @@ public static class Scenes
 		Common();
 		GameObject scene = UI("gameScene");
 		CIACreateCentreImage centre = Script<CIACreateCentreImage>(scene);
-		for (int k = 1; k <= 8; k++)
-		{
-			GameObject item = UI("CIADragFigure" + k, centre.gameObject, -400, 210 - 60 * (k - 1));
-			item.AddComponent<Image>().sprite = new Sprite { name = "glass" + k };
-			item.AddComponent<CIADragFigure>();
-		}
+		for (int k = 1; k <= 8; k++) Item<CIADragFigure>("CIADragFigure", k, centre.gameObject, "glass");
 		for (int k = 1; k <= 6; k++)
 		{
 			GameObject shape = UI("img" + k, centre.gameObject);
