@@ -145,6 +145,7 @@ public class MMZButtonManager : MonoBehaviour {
 		gameHowToPlay.SetActive(false);
 		gamePause.SetActive(false);
 		gameLeaderboard.SetActive(false);
+		MMZPlayerManager.mPlayerManager.CancelInvoke ("mDecrease");
 
 	}
 

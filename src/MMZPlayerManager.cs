@@ -54,6 +54,7 @@ public class MMZPlayerManager : MonoBehaviour
 				mOGrect = new Rect(0, 0, Screen.width * 30/ 960, Screen.height * 30 / 600);
 			}
 			mWin = false;
+			mDragging = false;
 			MMZMazeManager.setMazeRect();
 			SetPlayerPosition();
 			mLeftMargine = mOGrect.x;

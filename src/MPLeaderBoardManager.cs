@@ -117,7 +117,7 @@ public class MPLeaderBoardManager : MonoBehaviour {
             ThankYouText.gameObject.SetActive(true);
 
         if (userName != null && !userName.ToLower().Equals("guest")) {
-            StartCoroutine (WaitForPostRequest(MPScoreManager.mScore));
+            StartCoroutine (WaitForPostRequest((MPScoreManager.mScore + MPGameScript.mGameScript.getmAddScore()) * 100));
         } 
         else {
             ManagerButton.openSignInPanel = true;

@@ -112,6 +112,7 @@ public class MRDrawHandler : MonoBehaviour {
 				shortestDist =Vector2.Distance (pos, MRGridManager.mGridInstance.mBlockArr [i].transform.position);
 				cloestBoxIndex = i;
 			}
+		}
 
 			if(shortestDist<0.75f && !SelectedBox.Contains(MRGridManager.mGridInstance.mBlockArr[cloestBoxIndex])){
 				SelectedBox.Add(MRGridManager.mGridInstance.mBlockArr[cloestBoxIndex]);
@@ -122,7 +123,6 @@ public class MRDrawHandler : MonoBehaviour {
 				MRGridManager.mGridInstance.mWordDisplay.text+= awesome;
 
 			}
-		}
 	}
 
 	private bool IsWordCorrect(string word){

@@ -202,6 +202,8 @@ public class MWButtonManager : MonoBehaviour
 
 		gameLeaderboard.SetActive (false);
 
+		MWGameScript.wasPaused = false;
+
 		MWGameScript.gameScript.InvokeRepeating ("timeDecrease", 0.5f, 1f);
 
 	}

@@ -48,7 +48,11 @@ public class MilkMazeTest : LeaderboardTest
 		Assert.True(MMZPlayerManager.mPlayerManager.mDragging);
 		Run("mouse 274 400", "mouse 400 400");
 		Assert.Equal(new[] { "gameOver" }, Showing(screens));
-		Run("release", "MMZButtonManager mazeOne");
+		// The clock stopped at the wall; the old drag does not carry into the next round.
+		Run("release", "MMZButtonManager home", "wait 61");
+		Assert.Equal(new[] { "gameMainMenu" }, Showing(screens));
+		Run("MMZButtonManager mazeOne", "mouse 690 40", "press", "mouse 691 40", "wait 2.1", "release");
+		Assert.Equal(new[] { "gameScene" }, Showing(screens));
 		Until(() => Text("mTimeLeft") == "Time left: 31");
 		Assert.False(Shows("mDialogueImage"));
 		Run("wait 1");
@@ -62,6 +66,8 @@ public class MilkMazeTest : LeaderboardTest
 		Run("wait 0.2");
 		Assert.Equal(new[] { "gameWin" }, Showing(screens));
 		Assert.Equal("Your AWESOME Score : " + left * 7, Text("mScoreText"));
+		Run("MMZButtonManager mazeMilk", "wait 2.1");
+		Assert.Equal(new[] { "gameScene" }, Showing(screens));
 		Start("MilkMaze");
 		Run("MMZButtonManager mazeMilk", "wait 5", "mouse 515 465", "press", "wait 2.1");
 		Assert.Equal("Your AWESOME Score : 550", Text("mScoreText"));

@@ -105,7 +105,7 @@ public class MilkPiratesTest : LeaderboardTest
 		{
 			Run("MPButtonManager startGame", "MPGameScript forwardButtonClicked 1", "wait 1", "MPGameScript forwardButtonClicked 0");
 			Win();
-			return MPScoreManager.mScore;
+			return int.Parse(Text("mScoreText").Substring("Your Awesome Score : ".Length));
 		});
 	}
 }

@@ -91,6 +91,12 @@ public class MilkRuzzleTest : LeaderboardTest
 		Trace(0, 1);
 		Assert.Equal("AWESOME SCORE : " + (2 * word.Length + 35), Text("mScoreTxt"));
 		Assert.Equal(grid, Letters);
+		// Only the closest cell is taken, and a release outside the grid is no word.
+		Run("mouse 390 350", "press");
+		Assert.Equal(Cells[4].character.text, Text("mWordDisplay"));
+		Run("release", "mouse 100 100", "press", "release");
+		Assert.Equal(grid, Letters);
+		Assert.False(Shows("mAwesomePopUp"));
 		Run("wait 120");
 		Assert.Equal(new[] { "gameOver" }, Showing(screens));
 		Assert.Equal("Your AWESOME Score : " + (2 * word.Length + 35), Text("mScoreText"));

@@ -27,6 +27,10 @@ public class MilkyWayTest : LeaderboardTest
 		Run("MWButtonManager OnGameStart", "wait 2");
 		Assert.Equal(new[] { "gameScreen" }, Showing(screens));
 		PauseStopsTheClock("MWGameScript PauseGame", "MWButtonManager resume", "timeText", "pauseScreen", screens);
+		// After a resumed pause the next round opens on the game screen with a full clock.
+		Run("wait 60", "MWButtonManager OnGameStart");
+		Assert.Equal(new[] { "gameScreen" }, Showing(screens));
+		Assert.Equal("TIME LEFT : 59", Text("timeText"));
 		Run("MWButtonManager Home");
 		Assert.Equal(new[] { "gameMainMenu" }, Showing(screens));
 		ExitAndBoardPage("MWButtonManager exitBtm", "MWButtonManager ShowLeaderBoard", "[OpenURL] http://m.scores-portal.example/hall-of-awesomeness");
