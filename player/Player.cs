@@ -12,9 +12,16 @@ public class Player
 {
 	readonly TextWriter output;
 
-	public Player(string game, TextWriter output)
+	/// <summary>Loads the game; an id and a name sign that user in first, as the main app does.</summary>
+	public Player(string game, TextWriter output, params string[] user)
 	{
 		this.output = output;
+		if (user.Length == 2)
+		{
+			ManagerButton.isLoggedIn = true;
+			ManagerButton.mUserId = user[0];
+			ManagerButton.mUserName = user[1];
+		}
 		Engine.Out = output;
 		Engine.Scenes.Clear();
 		Input.Reset();
@@ -25,12 +32,12 @@ public class Player
 
 	public static void Main(string[] args)
 	{
-		if (args.Length < 1 || !Scenes.Games.Contains(args[0]))
+		if ((args.Length != 1 && args.Length != 3) || !Scenes.Games.Contains(args[0]))
 		{
-			Console.WriteLine("usage: dotnet run --project player -- <Game>, Game one of " + string.Join(", ", Scenes.Games));
+			Console.WriteLine("usage: dotnet run --project player -- <Game> [<id> <name>], Game one of " + string.Join(", ", Scenes.Games));
 			return;
 		}
-		var player = new Player(args[0], Console.Out);
+		var player = new Player(args[0], Console.Out, args.Skip(1).ToArray());
 		Console.WriteLine(args[0] + " loaded. Commands: <object> <method> [arg], click, type, mouse, press, release, key, hit, wait, show.");
 		string line;
 		while ((line = Console.ReadLine()) != null) player.Run(line);
@@ -45,7 +52,10 @@ public class Player
 		string tail = w.Length > 1 ? after.Substring(w[1].Length).Trim() : "";
 		switch (w[0])
 		{
-			case "show": Show(w.Length > 1 ? Object(w[1]) : null); return;
+			case "show":
+				GameObject top = w.Length > 1 ? Object(w[1]) : null;
+				if (top != null || w.Length == 1) Show(top);
+				return;
 			case "wait": Engine.Frames(float.Parse(w[1], CultureInfo.InvariantCulture)); return;
 			case "mouse": Input.SetMouse(Number(w[1]), Number(w[2])); break;
 			case "press": Input.SetButton(true); break;
@@ -105,7 +115,7 @@ public class Player
 		Button button = t.GetComponent<Button>();
 		if (button != null && !button.enabled) line += "  (button disabled)";
 		LineRenderer lr = t.GetComponent<LineRenderer>();
-		if (lr != null && lr.points.Length > 0) line += "  line of " + lr.points.Length + " points";
+		if (lr != null && lr.points.Length > 0) line += "  line of " + lr.points.Length + " points color=" + lr.startColor;
 		output.WriteLine(line);
 		foreach (Transform child in t) Show(child, depth + 1);
 	}

@@ -348,6 +348,7 @@ public static class Scenes
 		ship.tag = "awiship";
 		ship.AddComponent<Collider>();
 		Wire(game, screen);
+		OnClick(game.mBoostbutton, game, "Boost");
 		MPObstclesManager obstacles = Script<MPObstclesManager>(screen, 0, 408);
 		obstacles.gameObject.AddComponent<Collider>();
 		Wire(obstacles, screen);
@@ -387,6 +388,7 @@ public static class Scenes
 			return doodle;
 		}).ToList();
 		images.mDoneButton = UI("mDoneButton");
+		OnClick(images.mDoneButton, images, "DoneButtonClicked");
 		Wire(Script<ASFTimeScript>(), one);
 		Wire(Script<ImageSelectionpanel>(selection), selection);
 		ColorManager colors = Script<ColorManager>();

@@ -67,6 +67,11 @@ public class AwesomifyTest : LeaderboardTest
 		Assert.Equal(new Color(1, 1, 1, 0.5f), Get<Image>("mFrame").color);
 		Run("mouse 400 300", "press", "LineManager pointerDown", "mouse 420 250", "release");
 		Assert.Equal(new Color(0, 1, 1, 1), Find("image1Panel").GetComponentsInChildren<LineRenderer>()[1].startColor);
+		int before = output.ToString().Length;
+		Run("show image1Panel", "show nothing");
+		string shown = output.ToString().Substring(before);
+		Assert.Contains("line of 2 points color=(0, 1, 1, 1)", shown);
+		Assert.EndsWith("\nno object named nothing\n", shown);
 		Run("CropManager SparcklesClicked", "mouse 500 300", "press", "mouse 510 300", "release");
 		int sparkles = Find("sparkleImage1").transform.childCount;
 		Run("mouse 520 300");
@@ -89,7 +94,7 @@ public class AwesomifyTest : LeaderboardTest
 		AllSteps();
 		Assert.True(Shows("mDoneButton"));
 		int left = ASFTimeScript.mTimeObject.mTime;
-		Run("ASFImageManager DoneButtonClicked");
+		Run("click mDoneButton");
 		Assert.Equal(new[] { "mGameOver" }, Showing(menus));
 		Assert.Equal("Your Awesome Score :  " + 21 * 2 * (left / 20), Text("mScoreText"));
 		NoErrors();
@@ -105,7 +110,7 @@ public class AwesomifyTest : LeaderboardTest
 			Run(tools[i]);
 			Assert.Equal(Enumerable.Range(0, 21).Select(n => n <= i), Steps);
 		}
-		Run("LineManager nextClicked", tools[4]);
+		Run("LineManager nextClicked", tools[4], "click mDoneButton");
 		Assert.True(Steps[10]);
 		Assert.False(Shows("mDoneButton"));
 		Run("wait 299");
@@ -137,7 +142,7 @@ public class AwesomifyTest : LeaderboardTest
 		{
 			Run("ASFButtonManager Reset");
 			AllSteps();
-			Run("ASFImageManager DoneButtonClicked");
+			Run("click mDoneButton");
 			return ASFScoreManager.scoremanager.mScore;
 		});
 	}

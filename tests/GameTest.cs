@@ -13,14 +13,15 @@ public abstract class GameTest
 	protected StringWriter output = new StringWriter();
 	protected Player player;
 
-	protected void Start(string game, int seed = 1)
+	/// <summary>Starts the game, with the user (id, name) signed in when one is given, as the player's Main does.</summary>
+	protected void Start(string game, int seed = 1, params string[] user)
 	{
 		Engine.Seed(seed);
 		Engine.Errors.Clear();
 		ManagerButton.isLoggedIn = false;
 		ManagerButton.mUserName = ManagerButton.mUserId = null;
 		ManagerButton.openSignInPanel = false;
-		player = new Player(game, output);
+		player = new Player(game, output, user);
 	}
 
 	protected void Run(params string[] lines) { foreach (string line in lines) player.Run(line); }

@@ -127,6 +127,27 @@ public class MilkCheckersTest : LeaderboardTest
 	}
 
 	[Fact]
+	public void SignedInAtStartTheBestShowsAndTheScoreGoesUnderThatId()
+	{
+		// A server of its own, so that user 42 stays off the other tests' boards.
+		string proxy = Environment.GetEnvironmentVariable("http_proxy");
+		var server = new ScoresServer(0, new System.Collections.Generic.Dictionary<string, string>());
+		server.Start();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
+		try
+		{
+			server.Handle("leaderboard.example", "/api/leaderboard/push/1/42/5/");
+			Start("MilkCheckers", 1, "42", "cy");
+			Assert.Equal("Your AWESOME Score is: 5", Text("finalScoreText"));
+			int score = Win();
+			Run("LeaderboardObject UploadScore");
+			Assert.Equal("[{\"score\":\"" + score + "\"}]", server.Handle("leaderboard.example", "/api/games/1/42/"));
+			NoErrors();
+		}
+		finally { server.Stop(); Environment.SetEnvironmentVariable("http_proxy", proxy); }
+	}
+
+	[Fact]
 	public void AGuestIsSentToSignInAndAStoppedServerShowsZero()
 	{
 		Start("MilkCheckers");

@@ -59,7 +59,7 @@ public class MilkPiratesTest : LeaderboardTest
 		Run("wait 3");
 		Assert.Equal(2, Pirates);
 		float pirateShip = Y("PirateShipManager");
-		Run("MPGameScript Boost", "wait 1");
+		Run("click mBoostbutton", "click mBoostbutton", "wait 1");
 		Assert.Equal(15, Bottles);
 		Assert.True(Y("PirateShipManager") < pirateShip);
 		Assert.False(Shows("mBoostbutton"));
