@@ -126,15 +126,22 @@ public class MilkCheckersTest : LeaderboardTest
 		Leaderboard("MilkCheckers", "leaderboard.example", 1, Win);
 	}
 
+	/// <summary>Runs body with the games' requests sent to that port of 127.0.0.1, then restores the setting.</summary>
+	static void ThroughProxy(int port, Action body)
+	{
+		string proxy = Environment.GetEnvironmentVariable("http_proxy");
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+		try { body(); }
+		finally { Environment.SetEnvironmentVariable("http_proxy", proxy); }
+	}
+
 	[Fact]
 	public void SignedInAtStartTheBestShowsAndTheScoreGoesUnderThatId()
 	{
 		// A server of its own, so that user 42 stays off the other tests' boards.
-		string proxy = Environment.GetEnvironmentVariable("http_proxy");
 		var server = new ScoresServer(0, new System.Collections.Generic.Dictionary<string, string>());
 		server.Start();
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
-		try
+		ThroughProxy(server.Port, () =>
 		{
 			server.Handle("leaderboard.example", "/api/leaderboard/push/1/42/5/");
 			Start("MilkCheckers", 1, "42", "cy");
@@ -143,8 +150,8 @@ public class MilkCheckersTest : LeaderboardTest
 			Run("LeaderboardObject UploadScore");
 			Assert.Equal("[{\"score\":\"" + score + "\"}]", server.Handle("leaderboard.example", "/api/games/1/42/"));
 			NoErrors();
-		}
-		finally { server.Stop(); Environment.SetEnvironmentVariable("http_proxy", proxy); }
+		});
+		server.Stop();
 	}
 
 	[Fact]
@@ -154,13 +161,11 @@ public class MilkCheckersTest : LeaderboardTest
 		Run("LeaderboardObject UploadScore");
 		Assert.True(ManagerButton.openSignInPanel);
 		Assert.True(Said("[LoadLevel] CalroriaMainApp"));
-		string proxy = Environment.GetEnvironmentVariable("http_proxy");
 		var closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
 		closed.Start();
 		int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
 		closed.Stop();
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-		try
+		ThroughProxy(port, () =>
 		{
 			Start("MilkCheckers");
 			Run("LeaderboardObject OnQueryVariableReceived [{\"name\":\"guest\",\"id\":\"9\"}]", "LeaderboardObject loadLeaderBoard");
@@ -170,7 +175,6 @@ public class MilkCheckersTest : LeaderboardTest
 			Run("LeaderboardObject UploadScore");
 			Assert.True(ManagerButton.openSignInPanel);
 			NoErrors();
-		}
-		finally { Environment.SetEnvironmentVariable("http_proxy", proxy); }
+		});
 	}
 }
