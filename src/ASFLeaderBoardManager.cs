@@ -40,7 +40,7 @@ public class ASFLeaderBoardManager : MonoBehaviour {
 	void Start () {
 
 		//Change this when working on another game
-		switch (Games.MilkMarathon)
+		switch (Games.Awesomify)
 		{
 		case Games.MilkCheckers:
 			gameID=9;

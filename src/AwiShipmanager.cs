@@ -18,7 +18,7 @@ public class AwiShipmanager : MonoBehaviour {
 	void Update ()
 	{
 
-		if(MPGameScript.mGameScript.isGamePaused && MPGameScript.mGameScript.isGameOver && MPObstclesManager.mObstclesManager.getIsWin())
+		if(MPGameScript.mGameScript.isGamePaused || MPGameScript.mGameScript.isGameOver)
 		{
 				return;
 		}

@@ -21,7 +21,8 @@ public class MMRPlayerManager : MonoBehaviour {
 
 		[HideInInspector]
 	public float mSpeed = 0.2f;
-	private float mJumpSpeed = 0.3f;
+		[HideInInspector]
+	public float mJumpSpeed = 0.3f;
 	private float mJumpHeight = 160.0f;
 
 	void Awake(){

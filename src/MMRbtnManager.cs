@@ -68,6 +68,7 @@ public class MMRbtnManager : MonoBehaviour {
 		MMRPlayerManager.mPlayerManager.mPopup.gameObject.SetActive(false);
 		MMRPlayerManager.mPlayerManager.resetSpeed();
 		MMRPlayerManager.mPlayerManager.isJumpOn =false;
+		MMRPlayerManager.mPlayerManager.mJumpSpeed = 0.3f;
 		MMRPlayerManager.mPlayerManager.GetComponent<Animator>().runtimeAnimatorController= MMRPlayerManager.mPlayerManager.runAnim;
 	}
 

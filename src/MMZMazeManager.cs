@@ -32,9 +32,9 @@ public class MMZMazeManager : MonoBehaviour
 						Vector2 hitpoint = Event.current.mousePosition;
 
 						hitpoint.y -= Screen.height/6;
-						if (hitpoint.x < mazeRect.x || hitpoint.x == mazeRect.xMax)
+						if (hitpoint.x < mazeRect.x || hitpoint.x >= mazeRect.xMax)
 								return;
-						if (hitpoint.y < mazeRect.y || hitpoint.y == mazeRect.yMax)
+						if (hitpoint.y < mazeRect.y || hitpoint.y >= mazeRect.yMax)
 								return;
 						float xnormal = (hitpoint.x - mazeRect.x)/mazeRect.width;
 						float ynormal = 1-((hitpoint.y - mazeRect.y) / mazeRect.height);

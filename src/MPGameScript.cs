@@ -84,7 +84,7 @@ public class MPGameScript : MonoBehaviour {
 
 	private void Update() {
 
-		if (isGamePaused && isGameOver && MPObstclesManager.mObstclesManager.getIsWin()) {
+		if (isGamePaused || isGameOver || MPObstclesManager.mObstclesManager.getIsWin()) {
 			return;
 		}
 

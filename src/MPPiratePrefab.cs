@@ -15,7 +15,7 @@ public class MPPiratePrefab : MonoBehaviour {
 			return;
 		}
 
-		if (MPGameScript.mGameScript.isGamePaused && MPGameScript.mGameScript.isGameOver && MPObstclesManager.mObstclesManager.getIsWin()) {
+		if (MPGameScript.mGameScript.isGamePaused || MPGameScript.mGameScript.isGameOver || MPObstclesManager.mObstclesManager.getIsWin()) {
 			return;
 		}
 

@@ -19,7 +19,7 @@ public class PirateShipManager : MonoBehaviour {
 
 	private void Update() {
 
-		if (MPGameScript.mGameScript.isGamePaused && MPGameScript.mGameScript.isGameOver && MPObstclesManager.mObstclesManager.getIsWin()) {
+		if (MPGameScript.mGameScript.isGamePaused || MPGameScript.mGameScript.isGameOver) {
 			return;
 		}
 

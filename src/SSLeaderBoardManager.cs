@@ -27,7 +27,7 @@ public class SSLeaderBoardManager : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		Games whichGame = Games.CatchItllAllShapely;// as per game type
+		Games whichGame = Games.SelfServe;// as per game type
 		switch(whichGame)
 		{
 		case Games.MilkCheckers :						// as per int game id

@@ -138,7 +138,7 @@ public class AwesomifyTest : LeaderboardTest
 	[Fact]
 	public void LeaderboardShowsTheBestAndUploadsAHigherScore()
 	{
-		Leaderboard("Awesomify", "www.scores.example", 4, () =>
+		Leaderboard("Awesomify", "www.scores.example", 1, () =>
 		{
 			Run("ASFButtonManager Reset");
 			AllSteps();

@@ -80,8 +80,11 @@ public class MilkMarathonTest : LeaderboardTest
 		Run("wait 6");
 		Assert.Equal(new[] { "mGameOverScreen" }, Showing(screens));
 		Assert.Equal("Your Awesome Score : 100", Text("mScoreTxt"));
-		Run("MMRbtnManager startGame", "hit obstacle1");
+		Run("MMRbtnManager startGame", "key space", "wait 0.4", "hit obstacle1");
 		Assert.Equal(new[] { "mGameOverScreen" }, Showing(screens));
+		// That round ended on the way down; the next round's first jump still goes up.
+		Run("MMRbtnManager startGame", "key space", "wait 0.1");
+		Assert.True(Runner.transform.localPosition.y > ground);
 		NoErrors();
 	}
 

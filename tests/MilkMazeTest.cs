@@ -46,6 +46,9 @@ public class MilkMazeTest : LeaderboardTest
 		Assert.False(MMZPlayerManager.mPlayerManager.mDragging);
 		Run("release", "mouse 274 530", "press");
 		Assert.True(MMZPlayerManager.mPlayerManager.mDragging);
+		// Right of the maze is outside it, as left of it is: no wall is read there.
+		Run("mouse 800 430");
+		Assert.Equal(new[] { "gameScene" }, Showing(screens));
 		Run("mouse 274 400", "mouse 400 400");
 		Assert.Equal(new[] { "gameOver" }, Showing(screens));
 		// The clock stopped at the wall; the old drag does not carry into the next round.

@@ -89,7 +89,7 @@ public class SelfServeTest : LeaderboardTest
 	[Fact]
 	public void LeaderboardShowsTheBestAndUploadsAHigherScore()
 	{
-		Leaderboard("SelfServe", "www.game-scores.example", 8, () =>
+		Leaderboard("SelfServe", "www.game-scores.example", 1, () =>
 		{
 			Run("SSButtonManager GameStart");
 			Answer(Value(Text("mEquationText")));
