@@ -8,7 +8,7 @@ public class FrameManager : MonoBehaviour
     public List<Image> frameImages;
 
     public static FrameManager mFrameManager;
-    int frameN0;
+    int frameNum;
     public int Image1Frame, Image2Frame, Image3Frame;
 
     void Start()
@@ -24,39 +24,39 @@ public class FrameManager : MonoBehaviour
         frameImages[2].gameObject.SetActive(false);
 
         // A fresh 0 counts as 3, so the first click shows frame 1.
-        if (frameN0 == 0)
+        if (frameNum == 0)
         {
-            frameN0 = 3;
+            frameNum = 3;
         }
 
-        if (frameN0 == 1)
+        if (frameNum == 1)
         {
-            frameN0 = 2;
+            frameNum = 2;
             frameImages[1].gameObject.SetActive(true);
         }
-        else if (frameN0 == 2)
+        else if (frameNum == 2)
         {
-            frameN0 = 3;
+            frameNum = 3;
             frameImages[2].gameObject.SetActive(true);
         }
-        else if (frameN0 == 3)
+        else if (frameNum == 3)
         {
-            frameN0 = 1;
+            frameNum = 1;
             frameImages[0].gameObject.SetActive(true);
         }
 
-        // frameN0 is shared, so switching picture continues the cycle.
+        // frameNum is shared, so switching picture continues the cycle.
         if (LineManager.lineManager.imagePanelNum == 1)
         {
-            Image1Frame = frameN0;
+            Image1Frame = frameNum;
         }
         else if (LineManager.lineManager.imagePanelNum == 2)
         {
-            Image2Frame = frameN0;
+            Image2Frame = frameNum;
         }
         else if (LineManager.lineManager.imagePanelNum == 3)
         {
-            Image3Frame = frameN0;
+            Image3Frame = frameNum;
         }
 
         // Six step flags per picture; slot 4 is the frame step, e.g. picture 2 sets index 10.

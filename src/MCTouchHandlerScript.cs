@@ -19,15 +19,15 @@ public class MCTouchHandlerScript : MonoBehaviour {
 
 	public void OnPointerDown()
 	{
-		MCBlockManager parentBock = this.GetComponentInParent<MCBlockManager>();
+		MCBlockManager parentBlock = this.GetComponentInParent<MCBlockManager>();
 
-		if(parentBock!=null)
+		if(parentBlock!=null)
 		{
-			if(parentBock.mElementId==0)
+			if(parentBlock.mElementId==0)
 				return;
 
-			elemId = parentBock.mElementId;
-			parentBock.setImage (0);
+			elemId = parentBlock.mElementId;
+			parentBlock.setImage (0);
 			MCGridManager.mGridInstance.checkGrid ();
 		}
 		MCDraggableElement.mInstance.transform.position = this.transform.position;

@@ -4,7 +4,7 @@ public class MMRMilkObjectManager : MonoBehaviour {
 
 	private float mHeightRange;
 
-	private float mMlikObjectHealth = 0.6f;
+	private float mMilkObjectHealth = 0.6f;
 
 	private float mMaxHeight = 300.0f;
 	private float mMinHeight = 200.0f;
@@ -17,8 +17,8 @@ public class MMRMilkObjectManager : MonoBehaviour {
 
 	void OnTriggerEnter(){
 		scoreincrease();
-		if(MMRPlayerManager.mPlayerManager.mHealthImage.fillAmount <= mMlikObjectHealth){
-			MMRPlayerManager.mPlayerManager.mHealthImage.fillAmount +=mMlikObjectHealth;
+		if(MMRPlayerManager.mPlayerManager.mHealthImage.fillAmount <= mMilkObjectHealth){
+			MMRPlayerManager.mPlayerManager.mHealthImage.fillAmount +=mMilkObjectHealth;
 		}else{
 			MMRPlayerManager.mPlayerManager.mHealthImage.fillAmount =1;
 		}

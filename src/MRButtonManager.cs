@@ -43,7 +43,7 @@ public class MRButtonManager : MonoBehaviour {
 	}
 		
 	public void pause(){
-		MRDrawHandler.drawghandler.isMousePressed = false;
+		MRDrawHandler.drawHandler.isMousePressed = false;
 		MRGridManager.mGridInstance.CancelInvoke ("timerTick");
 		PausePanel.SetActive (true);
 		gamePanel.SetActive (false);
@@ -65,7 +65,7 @@ public class MRButtonManager : MonoBehaviour {
 	}
 
 	public void resume(){
-		MRDrawHandler.drawghandler.isMousePressed = false;
+		MRDrawHandler.drawHandler.isMousePressed = false;
 		PausePanel.SetActive (false);
 		gamePanel.SetActive (true);
 		gameMainMenu.SetActive (false);

@@ -4,7 +4,7 @@ using System;
 
 public class MRDrawHandler : MonoBehaviour {
 
-	public static MRDrawHandler drawghandler;
+	public static MRDrawHandler drawHandler;
 	private LineRenderer line;
 	public bool isMousePressed;
 	private Color lineColor = new Color(0f,240f/255f,0f);
@@ -27,7 +27,7 @@ public class MRDrawHandler : MonoBehaviour {
 		}
 
 		lastPosition = new Vector3 (0, 0, 0);
-		drawghandler = this;
+		drawHandler = this;
 		line = gameObject.AddComponent<LineRenderer>();
 		line.material = new Material(Shader.Find("Mobile/Particles/Alpha Blended"));
 		line.SetVertexCount(0);
@@ -103,23 +103,23 @@ public class MRDrawHandler : MonoBehaviour {
 	public void OnBoxCollide(Vector2 pos){
 
 
-		int cloestBoxIndex = 0;
+		int closestBoxIndex = 0;
 		float shortestDist =Vector2.Distance (pos, MRGridManager.mGridInstance.mBlockArr [0].transform.position);
 		for(int i=0;i<MRGridManager.mGridInstance.mBlockArr.Length;i++){
 			float nextDist = Vector2.Distance (pos, MRGridManager.mGridInstance.mBlockArr[i].transform.position);
 
 			if(shortestDist>nextDist){
 				shortestDist =Vector2.Distance (pos, MRGridManager.mGridInstance.mBlockArr [i].transform.position);
-				cloestBoxIndex = i;
+				closestBoxIndex = i;
 			}
 		}
 
-			if(shortestDist<0.75f && !SelectedBox.Contains(MRGridManager.mGridInstance.mBlockArr[cloestBoxIndex])){
-				SelectedBox.Add(MRGridManager.mGridInstance.mBlockArr[cloestBoxIndex]);
+			if(shortestDist<0.75f && !SelectedBox.Contains(MRGridManager.mGridInstance.mBlockArr[closestBoxIndex])){
+				SelectedBox.Add(MRGridManager.mGridInstance.mBlockArr[closestBoxIndex]);
 				isDrawing = true;
-				MRGridManager.mGridInstance.mBlockArr [cloestBoxIndex].image.color = new Color (240f/255f, 205f/255f, 100f/255f);
+				MRGridManager.mGridInstance.mBlockArr [closestBoxIndex].image.color = new Color (240f/255f, 205f/255f, 100f/255f);
 
-				string awesome = MRGridManager.mGridInstance.mBlockArr[cloestBoxIndex].character.text;
+				string awesome = MRGridManager.mGridInstance.mBlockArr[closestBoxIndex].character.text;
 				MRGridManager.mGridInstance.mWordDisplay.text+= awesome;
 
 			}
