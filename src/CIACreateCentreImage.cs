@@ -35,11 +35,11 @@ public class CIACreateCentreImage : MonoBehaviour {
 	void Start()
 	{
 		//store local position of all draggable images
-		CIADragFigure[] Glasses 							=  this.GetComponentsInChildren<CIADragFigure>();
+		CIADragFigure[] glasses 							=  this.GetComponentsInChildren<CIADragFigure>();
 		// Positions are stored in child order, and GameStart relies on the same order to put each
 		// item back.
-		foreach (CIADragFigure GlassClass in Glasses) {
-			DraggbleImgArr      							.Add(GlassClass.gameObject.transform.localPosition);
+		foreach (CIADragFigure glass in glasses) {
+			DraggbleImgArr      							.Add(glass.gameObject.transform.localPosition);
 		}
 	}
 	public void GameStart(){
@@ -67,14 +67,14 @@ public class CIACreateCentreImage : MonoBehaviour {
 		img6.GetComponent<CIAGetObjectChildren>()				.OnGameStart();
 
 		//reset order of draggable images
-		CIADragFigure[] Glasses 								= this.GetComponentsInChildren<CIADragFigure>();
+		CIADragFigure[] glasses 								= this.GetComponentsInChildren<CIADragFigure>();
 		int						n								= 0;//loop variable used to iterate through the DraggbleImgArr
-		foreach (CIADragFigure GlassClass in Glasses) {
-			GlassClass.transform.localPosition					=	DraggbleImgArr[n];//transform vector to localPosition property
+		foreach (CIADragFigure glass in glasses) {
+			glass.transform.localPosition					=	DraggbleImgArr[n];//transform vector to localPosition property
 			// Only the first three items start locked; glassBtnClicked unlocks them one at a time.
 			if(n < 3){//disable and grey out the first three draggable items
-				GlassClass.enabled								=	false;
-				GlassClass.GetComponent<Image>()					.color = new Color (0.5f, 0.5f, 0.5f, 0.9f);
+				glass.enabled								=	false;
+				glass.GetComponent<Image>()					.color = new Color (0.5f, 0.5f, 0.5f, 0.9f);
 				}
 			++n;
 		}

@@ -156,27 +156,27 @@ public class CIALeaderBoardManager : MonoBehaviour {
 		}
 		for (int i = 0; i < numOfEntries; i++) {
 			Vector3 PositionWhereYouWantToInstantiate = new Vector3 (-0.6f, 2 - (i)/1.7f, 0);
-			GameObject go = Instantiate (textPrefab, PositionWhereYouWantToInstantiate, Quaternion.identity) as GameObject;
-			go.transform.SetParent (textPanel.transform);
-			go.transform.localScale = new Vector3 (1, 1, 1);
-			go.transform.localPosition = new Vector3 (go.transform.localPosition.x, go.transform.localPosition.y, 0);
+			GameObject nameText = Instantiate (textPrefab, PositionWhereYouWantToInstantiate, Quaternion.identity) as GameObject;
+			nameText.transform.SetParent (textPanel.transform);
+			nameText.transform.localScale = new Vector3 (1, 1, 1);
+			nameText.transform.localPosition = new Vector3 (nameText.transform.localPosition.x, nameText.transform.localPosition.y, 0);
 			
-			go.GetComponent<Text>().text = parsedJSON[i]["pname"].Value.ToUpper();
+			nameText.GetComponent<Text>().text = parsedJSON[i]["pname"].Value.ToUpper();
 			
-			GameObject go1 = Instantiate (textPrefab, new Vector3 (3.5f, 2 - (i)/1.7f, 0), Quaternion.identity) as GameObject;
-			go1.transform.SetParent (textPanel.transform);
-			go1.transform.localScale = new Vector3 (1, 1, 1);
-			go1.transform.localPosition = new Vector3 (go1.transform.localPosition.x, go1.transform.localPosition.y, 0);
+			GameObject scoreText = Instantiate (textPrefab, new Vector3 (3.5f, 2 - (i)/1.7f, 0), Quaternion.identity) as GameObject;
+			scoreText.transform.SetParent (textPanel.transform);
+			scoreText.transform.localScale = new Vector3 (1, 1, 1);
+			scoreText.transform.localPosition = new Vector3 (scoreText.transform.localPosition.x, scoreText.transform.localPosition.y, 0);
 			
-			go1.GetComponent<Text>().text = parsedJSON[i]["score"].Value;
+			scoreText.GetComponent<Text>().text = parsedJSON[i]["score"].Value;
 			
-			GameObject go2 = Instantiate (textPrefab, new Vector3 (-3.9f, 2 - (i)/1.7f, 0), Quaternion.identity) as GameObject;
-			go2.transform.SetParent (textPanel.transform);
-			go2.transform.localScale = new Vector3 (1, 1, 1);
-			go2.transform.localPosition = new Vector3 (go2.transform.localPosition.x, go2.transform.localPosition.y, 0);
+			GameObject rankText = Instantiate (textPrefab, new Vector3 (-3.9f, 2 - (i)/1.7f, 0), Quaternion.identity) as GameObject;
+			rankText.transform.SetParent (textPanel.transform);
+			rankText.transform.localScale = new Vector3 (1, 1, 1);
+			rankText.transform.localPosition = new Vector3 (rankText.transform.localPosition.x, rankText.transform.localPosition.y, 0);
 			
-			go2.GetComponent<Text>().text = (i+1).ToString();
-			go2.GetComponent<Text>().alignment = TextAnchor.MiddleRight;
+			rankText.GetComponent<Text>().text = (i+1).ToString();
+			rankText.GetComponent<Text>().alignment = TextAnchor.MiddleRight;
 		}
 	}
 }

@@ -28,45 +28,45 @@ public class ImageSelectionpanel : MonoBehaviour
         Debug.Log(ASFImageManager.imageManager.doodleImagesList[0].gameObject.tag);
         Debug.Log(ASFImageManager.imageManager.doodleImagesList[1].gameObject.tag);
 
-        // _sp is not reset before the second lookup, so a second doodle with none of the four tags
+        // sprite is not reset before the second lookup, so a second doodle with none of the four tags
         // shows the first button's sprite.
-        Sprite _sp = null;
+        Sprite sprite = null;
         // Tags "one" to "four" pick the matching sprite; doodleImagesList needs at least two
         // entries.
         if (ASFImageManager.imageManager.doodleImagesList[0].gameObject.CompareTag("one"))
         {
-            _sp = imageOne;
+            sprite = imageOne;
         }
         else if (ASFImageManager.imageManager.doodleImagesList[0].gameObject.CompareTag("two"))
         {
-            _sp = imageTwo;
+            sprite = imageTwo;
         }
         else if (ASFImageManager.imageManager.doodleImagesList[0].gameObject.CompareTag("three"))
         {
-            _sp = imageThree;
+            sprite = imageThree;
         }
         else if (ASFImageManager.imageManager.doodleImagesList[0].gameObject.CompareTag("four"))
         {
-            _sp = imageFour;
+            sprite = imageFour;
         }
-        mBtnImgOne.sprite = _sp;
+        mBtnImgOne.sprite = sprite;
 
         if (ASFImageManager.imageManager.doodleImagesList[1].gameObject.CompareTag("one"))
         {
-            _sp = imageOne;
+            sprite = imageOne;
         }
         else if (ASFImageManager.imageManager.doodleImagesList[1].gameObject.CompareTag("two"))
         {
-            _sp = imageTwo;
+            sprite = imageTwo;
         }
         else if (ASFImageManager.imageManager.doodleImagesList[1].gameObject.CompareTag("three"))
         {
-            _sp = imageThree;
+            sprite = imageThree;
         }
         else if (ASFImageManager.imageManager.doodleImagesList[1].gameObject.CompareTag("four"))
         {
-            _sp = imageFour;
+            sprite = imageFour;
         }
-        mBtnImgTwo.sprite = _sp;
+        mBtnImgTwo.sprite = sprite;
     }
 }

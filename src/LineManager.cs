@@ -47,15 +47,15 @@ public class LineManager : MonoBehaviour {
 	/// </summary>
 	public void pointerDown() {
 		ColorManager.colorManager.picker.SetActive(false);
-		GameObject l;
-		l = Instantiate (linePrefab, Input.mousePosition, Quaternion.identity) as GameObject;
+		GameObject line;
+		line = Instantiate (linePrefab, Input.mousePosition, Quaternion.identity) as GameObject;
 
 		if (imagePanelNum == 1) {
-			l.transform.SetParent (image1Panel.transform);
+			line.transform.SetParent (image1Panel.transform);
 		} else if (imagePanelNum == 2) {
-			l.transform.SetParent (image2Panel.transform);
+			line.transform.SetParent (image2Panel.transform);
 		} else if (imagePanelNum == 3) {
-			l.transform.SetParent (image3Panel.transform);
+			line.transform.SetParent (image3Panel.transform);
 		}
 	}
 	

@@ -94,8 +94,8 @@ public class MCGridManager : MonoBehaviour {
 			eleList.Add (val);
 		}
 		if (isFilled && eleList.Count == 4) {
-			List <int> _dup = eleList.GroupBy (x =>x).Where (g => g.Count () > 1).Select (y => y.Key).ToList ();
-			if (_dup.Count == 0) {
+			List <int> duplicates = eleList.GroupBy (x =>x).Where (g => g.Count () > 1).Select (y => y.Key).ToList ();
+			if (duplicates.Count == 0) {
 				isFilled = false;
 				if (correctBlock.row == row) {
 					mPopup.SetTrigger ("trig");
@@ -121,8 +121,8 @@ public class MCGridManager : MonoBehaviour {
 			eleList.Add (val);
 		}
 		if (isFilled && eleList.Count == 4) {
-			List <int> _dup = eleList.GroupBy (x =>x).Where (g => g.Count () > 1).Select (y => y.Key).ToList ();
-			if (_dup.Count == 0) {
+			List <int> duplicates = eleList.GroupBy (x =>x).Where (g => g.Count () > 1).Select (y => y.Key).ToList ();
+			if (duplicates.Count == 0) {
 				isFilled = false;
 				if (correctBlock.column == col) {
 					mPopup.SetTrigger ("trig");
@@ -204,8 +204,8 @@ public class MCGridManager : MonoBehaviour {
 			}
 		}
 		if (isFilled) {
-			List <int> _dup = eleList.GroupBy (x =>x).Where (g => g.Count () > 1).Select (y => y.Key).ToList ();
-			if (_dup.Count == 0) {
+			List <int> duplicates = eleList.GroupBy (x =>x).Where (g => g.Count () > 1).Select (y => y.Key).ToList ();
+			if (duplicates.Count == 0) {
 				isFilled = false;
 			} 
 		} 
@@ -228,8 +228,8 @@ public class MCGridManager : MonoBehaviour {
 			}
 		}
 		if (isFilled) {
-			List <int> _dup = eleList.GroupBy (x =>x).Where (g => g.Count () > 1).Select (y => y.Key).ToList ();
-			if (_dup.Count == 0) {
+			List <int> duplicates = eleList.GroupBy (x =>x).Where (g => g.Count () > 1).Select (y => y.Key).ToList ();
+			if (duplicates.Count == 0) {
 				isFilled = false;
 			} 
 		} 

@@ -16,17 +16,17 @@ public class MMZMazeManager : MonoBehaviour
 				{
 						return;
 				}
-				Texture2D mTemp = image1;
+				Texture2D maze = image1;
 				if(mLevel == 1)
 				{
-					mTemp = image1;
+					maze = image1;
 				}
 				else
 				{
-						mTemp = image2;
+						maze = image2;
 				}
 				setMazeRect();
-				GUI.DrawTexture(mazeRect,mTemp);
+				GUI.DrawTexture(mazeRect,maze);
 				if(MMZPlayerManager.mPlayerManager.mDragging == true && Event.current.type == EventType.MouseDrag && !MMZPlayerManager.mPlayerManager.mWin)
 				{
 						Vector2 hitpoint = Event.current.mousePosition;
@@ -38,13 +38,13 @@ public class MMZMazeManager : MonoBehaviour
 								return;
 						float xnormal = (hitpoint.x - mazeRect.x)/mazeRect.width;
 						float ynormal = 1-((hitpoint.y - mazeRect.y) / mazeRect.height);
-						mColour = mTemp.GetPixelBilinear(xnormal, ynormal);
-						Color tempWhite = Color.white;
+						mColour = maze.GetPixelBilinear(xnormal, ynormal);
+						Color pathColor = Color.white;
 						if(mLevel == 1)
 						{
-							tempWhite = mBaseColor;
+							pathColor = mBaseColor;
 						}
-						if(mColour != tempWhite)
+						if(mColour != pathColor)
 						{
 								MMZButtonManager.btnManager.gameOverClicked();
 						}

@@ -74,17 +74,17 @@ public class MMZPlayerManager : MonoBehaviour
 				{
 						return;
 				}
-				GUIStyle mTemp = null;
+				GUIStyle style = null;
 				if(MMZMazeManager.mLevel == 1)
 				{
-					 mTemp = mStyleOne;
+					 style = mStyleOne;
 				}
 				else if(MMZMazeManager.mLevel == 2)
 				{
-						mTemp = mStyleTwo;
+						style = mStyleTwo;
 				}
 				
-				if ((GUI.RepeatButton (new Rect (mLeftMargine, mUpMargine, mWidth, mHeight), buttonimage,mTemp) || Event.current.type == EventType.MouseDrag)) 
+				if ((GUI.RepeatButton (new Rect (mLeftMargine, mUpMargine, mWidth, mHeight), buttonimage,style) || Event.current.type == EventType.MouseDrag)) 
 				{
 						if (mDragging) 
 						{
@@ -118,10 +118,10 @@ public class MMZPlayerManager : MonoBehaviour
 			}
 			maze1End = new Rect(MMZMazeManager.mazeRect.x + MMZMazeManager.mazeRect.width - MMZMazeManager.mazeRect.width/10, MMZMazeManager.mazeRect.y + MMZMazeManager.mazeRect.height - MMZMazeManager.mazeRect.width/5, MMZMazeManager.mazeRect.width/10, MMZMazeManager.mazeRect.height/5);
 			Rect maze2End = new Rect(MMZMazeManager.mazeRect.x + (Screen.width *260 ) / 960,MMZMazeManager.mazeRect.y + (Screen.height *80)/600,Screen.width *40/960 , Screen.height *35/600);
-			Rect mou = new Rect(mLeftMargine,mUpMargine,mWidth,mHeight);
+			Rect playerRect = new Rect(mLeftMargine,mUpMargine,mWidth,mHeight);
 			if(mDragging )
 			{
-					if((MMZMazeManager.mLevel == 1 && maze1End.Overlaps(mou)) ||( MMZMazeManager.mLevel == 2 && maze2End.Overlaps(mou)))
+					if((MMZMazeManager.mLevel == 1 && maze1End.Overlaps(playerRect)) ||( MMZMazeManager.mLevel == 2 && maze2End.Overlaps(playerRect)))
 					{
 						mWin = true;
 						mTimeLeft.gameObject.SetActive(false);

@@ -180,30 +180,30 @@ public class MPLeaderBoardManager : MonoBehaviour {
 		for (int i = 0; i < numOfEntries; i++) {
 
 			float posY = 2f - (i / 1.7f);
-			GameObject prefab = Instantiate(textPrefab , new Vector3(-0.6f, posY, 0), Quaternion.identity) as GameObject;
-			prefab.transform.SetParent (textPanel.transform);
+			GameObject nameText = Instantiate(textPrefab , new Vector3(-0.6f, posY, 0), Quaternion.identity) as GameObject;
+			nameText.transform.SetParent (textPanel.transform);
 
-			prefab.transform.localScale = new Vector3(1f,1f,1f);
+			nameText.transform.localScale = new Vector3(1f,1f,1f);
 
-			prefab.transform.localPosition = new Vector3(prefab.transform.localPosition.x, prefab.transform.localPosition.y, 0);
-			prefab.GetComponent<Text>().text = parsedJSON[i]["pname"].Value.ToUpper(); // user name
+			nameText.transform.localPosition = new Vector3(nameText.transform.localPosition.x, nameText.transform.localPosition.y, 0);
+			nameText.GetComponent<Text>().text = parsedJSON[i]["pname"].Value.ToUpper(); // user name
 
-			GameObject prefab1 = Instantiate(textPrefab , new Vector3(3.5f, posY, 0), Quaternion.identity) as GameObject;
-			prefab1.transform.SetParent (textPanel.transform);
+			GameObject scoreText = Instantiate(textPrefab , new Vector3(3.5f, posY, 0), Quaternion.identity) as GameObject;
+			scoreText.transform.SetParent (textPanel.transform);
 
-			prefab1.transform.localScale = new Vector3(1f,1f,1f);
+			scoreText.transform.localScale = new Vector3(1f,1f,1f);
 
-			prefab1.transform.localPosition = new Vector3(prefab1.transform.localPosition.x, prefab1.transform.localPosition.y, 0);
-			prefab1.GetComponent<Text>().text = parsedJSON[i]["score"].Value; // score
+			scoreText.transform.localPosition = new Vector3(scoreText.transform.localPosition.x, scoreText.transform.localPosition.y, 0);
+			scoreText.GetComponent<Text>().text = parsedJSON[i]["score"].Value; // score
 
-			GameObject prefab2 = Instantiate(textPrefab , new Vector3(-3.9f, posY, 0), Quaternion.identity) as GameObject;
-			prefab2.transform.SetParent (textPanel.transform);
+			GameObject rankText = Instantiate(textPrefab , new Vector3(-3.9f, posY, 0), Quaternion.identity) as GameObject;
+			rankText.transform.SetParent (textPanel.transform);
 
-			prefab2.transform.localScale = new Vector3(1f,1f,1f);
+			rankText.transform.localScale = new Vector3(1f,1f,1f);
 
-			prefab2.transform.localPosition = new Vector3(prefab2.transform.localPosition.x, prefab2.transform.localPosition.y, 0);
-			prefab2.GetComponent<Text>().text = (i+1).ToString(); // rank
-			prefab2.GetComponent<Text>().alignment = TextAnchor.MiddleRight;
+			rankText.transform.localPosition = new Vector3(rankText.transform.localPosition.x, rankText.transform.localPosition.y, 0);
+			rankText.GetComponent<Text>().text = (i+1).ToString(); // rank
+			rankText.GetComponent<Text>().alignment = TextAnchor.MiddleRight;
 		}
 
 

@@ -74,10 +74,10 @@ public class MRGridManager : MonoBehaviour {
 		mAwesomeBlockArr.Add (mBlockArr [lastChar]);
 
 		for (int i=1; i<AwesomeWord.Length; i++) {
-			int secondLastChar = GetNextWordNum (lastChar);
-			mBlockArr [secondLastChar].character.text = ArrAwesomeWord [i].ToString ();
-			mAwesomeBlockArr.Add (mBlockArr [secondLastChar]);
-			lastChar = secondLastChar;
+			int nextChar = GetNextWordNum (lastChar);
+			mBlockArr [nextChar].character.text = ArrAwesomeWord [i].ToString ();
+			mAwesomeBlockArr.Add (mBlockArr [nextChar]);
+			lastChar = nextChar;
 		}
 
 		shuffle (mConsonent);

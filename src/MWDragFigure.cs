@@ -73,55 +73,55 @@ public class MWDragFigure : MonoBehaviour
 
 	void changeImage(int elementDragged)
 	{
-		GameObject curConveyor = null;
+		GameObject item = null;
 		
 		switch(elementDragged)
 		{
 		case 1:
-			curConveyor = MWGameScript.gameScript.item1;
+			item = MWGameScript.gameScript.item1;
 			baseScore+=60;
 			
 			break;
 		case 2:
-			curConveyor = MWGameScript.gameScript.item2;
+			item = MWGameScript.gameScript.item2;
 			baseScore+=60;
 			
 			break;
 		case 3:
-			curConveyor = MWGameScript.gameScript.item3;
+			item = MWGameScript.gameScript.item3;
 			baseScore+=60;
 			
 			break;
 		case 4:
-			curConveyor = MWGameScript.gameScript.item4;
+			item = MWGameScript.gameScript.item4;
 			baseScore+=60;
 			
 			break;
 		case 5:
-			curConveyor = MWGameScript.gameScript.item5;
+			item = MWGameScript.gameScript.item5;
 			baseScore+=60;
 			
 			break;
 		case 6:
-			curConveyor = MWGameScript.gameScript.item6;
+			item = MWGameScript.gameScript.item6;
 			baseScore+=60;
 			
 			break;
 		case 7:
-			curConveyor = MWGameScript.gameScript.item7;
+			item = MWGameScript.gameScript.item7;
 			baseScore+=60;
 			
 			break;
 		case 8:
-			curConveyor = MWGameScript.gameScript.item8;
+			item = MWGameScript.gameScript.item8;
 			baseScore+=60;
 			
 			break;
 			
 			
 		}
-		curConveyor.SetActive(true);
-		curConveyor.transform.position = transform.position;
+		item.SetActive(true);
+		item.transform.position = transform.position;
 		
 	}
 	void changeSonnyImage(int elementDragged)

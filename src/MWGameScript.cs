@@ -77,10 +77,10 @@ public class MWGameScript : MonoBehaviour {
 	{
 		timer();
 
-		Transform child = GetComponentInChildren<Transform>();
-		foreach(Transform trans in child)
+		Transform children = GetComponentInChildren<Transform>();
+		foreach(Transform child in children)
 		{
-			trans.gameObject.SetActive(true);
+			child.gameObject.SetActive(true);
 		}
 		
 		MWDragFigure[] imgChildArr = GetComponentsInChildren<MWDragFigure>();
