@@ -241,7 +241,7 @@ public class MCLeaderBoardManager : MonoBehaviour {
 			Debug.Log("WWW Error: "+ www.error);
 		}    
 		int numOfEntries = 0;
-		var parsedJSON = (SimpleJSON.JSONNode)null;
+		JSONNode parsedJSON = null;
 
 		try{
 
@@ -262,7 +262,7 @@ public class MCLeaderBoardManager : MonoBehaviour {
 
 		for (int i=0;i<numOfEntries;i++) {
 
-			float positionYmulti = (2f - ((float)i/1.7f));
+			float positionYmulti = (2f - (i/1.7f));
 
 			GameObject leaderBoardEntryName = Instantiate(textPrefab, new Vector3(-0.6f, positionYmulti, 0), Quaternion.identity) as GameObject;
 			leaderBoardEntryName.transform.SetParent (textPanel.transform);

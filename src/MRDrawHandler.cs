@@ -119,8 +119,7 @@ public class MRDrawHandler : MonoBehaviour {
 				isDrawing = true;
 				MRGridManager.mGridInstance.mBlockArr [closestBoxIndex].image.color = new Color (240f/255f, 205f/255f, 100f/255f);
 
-				string awesome = MRGridManager.mGridInstance.mBlockArr[closestBoxIndex].character.text;
-				MRGridManager.mGridInstance.mWordDisplay.text+= awesome;
+				MRGridManager.mGridInstance.mWordDisplay.text+= MRGridManager.mGridInstance.mBlockArr[closestBoxIndex].character.text;
 
 			}
 	}

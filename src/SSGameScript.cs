@@ -94,9 +94,7 @@ public class SSGameScript : MonoBehaviour {
     public static double Evaluate(string expression) {
         XPathDocument xdoc = new XPathDocument(new StringReader("<r/>"));
         XPathNavigator nav = xdoc.CreateNavigator();
-        string exp = expression;
-
-        exp = new Regex(@"([\+\-\*])").Replace(exp, " ${1} ");
+        string exp = new Regex(@"([\+\-\*])").Replace(expression, " ${1} ");
         return (double)nav.Evaluate("number(" + exp + ")");
     }
 

@@ -69,18 +69,17 @@ public class SSLeaderBoardManager : MonoBehaviour {
 
     string httpFunction(string url, string callback)
     {
-        string post = "if (window.XMLHttpRequest){xmlhttp=new XMLHttpRequest();}else{xmlhttp=new ActiveXObject(\"Microsoft.XMLHTTP\");}xmlhttp.onreadystatechange=function(){" +
+        return "if (window.XMLHttpRequest){xmlhttp=new XMLHttpRequest();}else{xmlhttp=new ActiveXObject(\"Microsoft.XMLHTTP\");}xmlhttp.onreadystatechange=function(){" +
 "if (xmlhttp.readyState==4 && xmlhttp.status==200){" +
 "u.getUnity().SendMessage(\"LeaderboardObject\", \"" + callback + "\", xmlhttp.responseText);}" +
 "};xmlhttp.open(\"GET\", \"" + url + "\", false );xmlhttp.send();";
-        return post;
     }
 
     public void OnQueryVariableReceived(string response)
     {
 
         JSONNode Jsondata = JSON.Parse(response);
-        JSONNode jMember = (JSONNode)Jsondata[0];
+        JSONNode jMember = Jsondata[0];
         userName = jMember["name"].Value;
         userID = jMember["id"].Value;
         StartCoroutine("WaitForGetRequest");
