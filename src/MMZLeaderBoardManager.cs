@@ -101,9 +101,9 @@ public class MMZLeaderBoardManager : MonoBehaviour
 	 public void loadPlayerNameId(string response)
 		{
 				var json = JSON.Parse(response);
-				var p1 = json [0];
-				userName = p1 ["name"].Value;
-				userID = p1 ["id"].Value;
+				var playerData = json [0];
+				userName = playerData ["name"].Value;
+				userID = playerData ["id"].Value;
 				StartCoroutine("WaitForGetRequest");
 			
 		}

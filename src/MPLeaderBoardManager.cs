@@ -90,9 +90,9 @@ public class MPLeaderBoardManager : MonoBehaviour {
     public void loadPlayerNameId(string response){
         
 		JSONNode parsedJSON = JSON.Parse (response);
-		JSONNode items = parsedJSON [0];
-		userName = items ["name"].Value;
-		userID = items ["id"].Value;
+		JSONNode playerData = parsedJSON [0];
+		userName = playerData ["name"].Value;
+		userID = playerData ["id"].Value;
 		StartCoroutine ("WaitForGetRequest");
     }
 
